@@ -396,7 +396,7 @@ namespace CALROREX
 
 				oleDbCnn.ConnectionString = "Jet OLEDB:Global Partial Bulk Ops=2;" + 
 					"Jet OLEDB:Registry Path=;Jet OLEDB:Database Locking Mode=1;" + 
-					"Data Source=" + frmMenuPpal.ProjectPath +";Jet OLEDB:Engine Type=5;" + 
+					"Data Source=" + frmMenuPpal.frm.ProjectPath +";Jet OLEDB:Engine Type=5;" + 
 					"Provider=Microsoft.Jet.OLEDB.4.0;Jet OLEDB:System database=;" + 
 					"Jet OLEDB:SFP=False;persist security info=False;" + 
 					"Extended Properties=;Mode=Share Deny None;" + 
@@ -436,7 +436,7 @@ namespace CALROREX
 
 			try
 			{
-				cmdSelectFloors.Parameters["ProjectName"].Value = frmMenuPpal.ActualProject;
+				cmdSelectFloors.Parameters["ProjectName"].Value = frmMenuPpal.frm.ActualProject;
 				dr = cmdSelectFloors.ExecuteReader();
 
 				while (dr.Read()) 

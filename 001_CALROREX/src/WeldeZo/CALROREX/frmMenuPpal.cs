@@ -345,7 +345,7 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
          dReader.Close();
          prop.ShowDialog();
 
-         if( this.prCancel != true )
+         if( prCancel != true )
          {
             daProject.UpdateCommand.Parameters[ "Original_ProjectName" ].Value = tvact.SelectedNode.Text;
             daProject.UpdateCommand.Parameters[ "ProjectName" ].Value = tvact.SelectedNode.Text;
@@ -397,7 +397,7 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
          dReader.Close();
          loadProp.ShowDialog();
 
-         if( this.ldCancel != true )
+         if( ldCancel != true )
          {
             daLoad.UpdateCommand.Parameters[ "idLoad" ].Value =
                tvact.SelectedNode.Tag;
@@ -465,7 +465,7 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
          dReader.Close();
          stProp.ShowDialog();
 
-         if( this.stCancel != true )
+         if( stCancel != true )
          {
             //if the Station number change we must update projects consecutive
             if( oldStNum != stStationNumber )
@@ -562,7 +562,7 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
          dReader.Close();
          ppProp.ShowDialog();
 
-         if( this.ppCancel != true )
+         if( ppCancel != true )
          {
             // If the new name isn't consecutive, the user select ot not to change 
             //If the box Num doesn't change don't check for consecutives
@@ -630,7 +630,7 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
          dReader.Close();
          ctProp.ShowDialog();
 
-         if( this.ctCancel != true )
+         if( ctCancel != true )
          {
             daOutp.UpdateCommand.Parameters[ "idOutput" ].Value =
                tvact.SelectedNode.Tag;

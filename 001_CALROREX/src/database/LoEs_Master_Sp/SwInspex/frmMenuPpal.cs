@@ -9,7 +9,6 @@ using CrystalDecisions.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using System.IO;
-using GridCombo;
 
 namespace CALROREX
 {
