@@ -72,7 +72,7 @@ namespace CALROREX
 
 				using (OleDbConnection cn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + path)) {
 					cn.Open();
-					foreach (string sql in File.ReadAllText(Path.Combine(Application.StartupPath, "Project.sql")).Split(';'))
+					foreach (string sql in File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Project.sql")).Split(';'))
 						if (sql.Trim().Length > 0)
 							new OleDbCommand(sql, cn).ExecuteNonQuery();
 					daProject.InsertCommand.Connection = cn;
