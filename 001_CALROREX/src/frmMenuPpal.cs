@@ -260,7 +260,7 @@ using CrystalDecisions.Windows.Forms;
 									ActualProject = e.Label;
 									this.Text = "Project: " + ActualProject;
 									
-									int position = ProjectPath.LastIndexOf("\\"); 
+									int position = ProjectPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar); 
 									string newProjectPath = ProjectPath.Substring(0, position + 1);
 									newProjectPath = newProjectPath + ActualProject + ".calrorex";
 									System.IO.FileInfo myFile = new System.IO.FileInfo(newProjectPath);
