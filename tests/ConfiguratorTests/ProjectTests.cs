@@ -1,4 +1,4 @@
-using System.Data.OleDb;
+using Mono.Data.Sqlite;
 using System.IO;
 using System.Windows.Forms;
 using CALROREX;
@@ -20,9 +20,9 @@ public class ProjectTests
 
    static object Scalar(string path, string sql)
    {
-      using (OleDbConnection cn = new OleDbConnection("Data Source=" + path)) {
+      using (SqliteConnection cn = new SqliteConnection("Data Source=" + path)) {
          cn.Open();
-         return new OleDbCommand(sql, cn).ExecuteScalar();
+         return new SqliteCommand(sql, cn).ExecuteScalar();
       }
    }
 

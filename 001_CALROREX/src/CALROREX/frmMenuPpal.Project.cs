@@ -70,11 +70,12 @@ namespace CALROREX
 				if (ActualProject.Length != 0)
 					CloseProject_Click(sender, e);
 
-				using (OleDbConnection cn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + path)) {
+				File.Create(path).Close();
+				using (OleDbConnection cn = new OleDbConnection { ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + path }) {
 					cn.Open();
 					foreach (string sql in File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Project.sql")).Split(';'))
 						if (sql.Trim().Length > 0)
-							new OleDbCommand(sql, cn).ExecuteNonQuery();
+							new OleDbCommand { CommandText = sql, Connection = cn }.ExecuteNonQuery();
 					daProject.InsertCommand.Connection = cn;
 					daProject.InsertCommand.Parameters["ProjectName"].Value = Path.GetFileNameWithoutExtension(path);
 					daProject.InsertCommand.Parameters["Properties"].Value  = "";
