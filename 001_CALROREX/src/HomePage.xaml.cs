@@ -18,6 +18,7 @@ namespace CALROREX
             {
                 InitializeComponent();
                 DatabaseHelper.InitializeDatabase();
+                DeleteOldBookings();
                 LoadRecentAnalyses();
             }
             catch (Exception ex)
@@ -161,7 +162,7 @@ namespace CALROREX
                     {
                         conn.Open();
                         var deleteCmd = new SQLiteCommand("DELETE FROM Bookings WHERE BookingDateTime < @date", conn);
-                        deleteCmd.Parameters.AddWithValue("@date", DateTime.Now.AddDays(-10).ToString());
+                        deleteCmd.Parameters.AddWithValue("@date", DateTime.Now.AddDays(-10).ToString("s"));
                         deleteCmd.ExecuteNonQuery();
                     }
                     catch (Exception ex)

@@ -870,7 +870,7 @@ namespace CALROREX
                             using (Py.GIL())
                             {
                                 acf = PythonService.ComputeAcf(currentWindow, 10000);
-                                (gamma, dhNm, mu2) = PythonService.cumolant(
+                                (dhNm, mu2, gamma) = PythonService.cumolant(
                                     currentWindow,
                                     sampleRate,
                                     persent_temperature,
@@ -1098,7 +1098,7 @@ namespace CALROREX
                                     using (Py.GIL())
                                     {
                                         acf = PythonService.ComputeAcf(window, 10000);
-                                        (gamma, dhNm, mu2) = PythonService.cumolant(
+                                        (dhNm, mu2, gamma) = PythonService.cumolant(
                                             window,
                                             sampleRate,
                                             persent_temperature,
