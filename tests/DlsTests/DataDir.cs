@@ -8,7 +8,9 @@ namespace DlsTests
     {
         static DataDir()
         {
-            Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dls-tests-" + Guid.NewGuid().ToString("N"))).FullName;
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dls-tests-" + Guid.NewGuid().ToString("N"))).FullName;
+            Environment.CurrentDirectory = dir;
+            AppDomain.CurrentDomain.DomainUnload += (s, e) => Directory.Delete(dir, true);
             CALROREX.DatabaseHelper.InitializeDatabase();
         }
 
