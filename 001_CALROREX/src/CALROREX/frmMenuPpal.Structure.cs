@@ -48,6 +48,7 @@ namespace CALROREX
 					break;
 			}
 			ShowDetails();
+			ShowSwitchProgramming(e.Node);
 		}
 
 		// A click selects the node under the mouse; on no node the tree's own menu is shown

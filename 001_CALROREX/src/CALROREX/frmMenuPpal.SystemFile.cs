@@ -16,6 +16,10 @@ namespace CALROREX
 
 		private void tbcActions_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
+			if (tbcActions.SelectedIndex == 2)
+				ShowSwitchProgramming(tvact.SelectedNode);
+			else
+				panel8_Validating(sender, new System.ComponentModel.CancelEventArgs());
 		}
 
 		private void cmdAll_Click(object sender, System.EventArgs e)
