@@ -8,18 +8,39 @@ namespace CALROREX
 	{
 		private void mnuDiagnostics_Popup(object sender, System.EventArgs e)
 		{
+			mnuCommands.Enabled = mnuModemComunication.Enabled = ActualProject.Length != 0 && PortNumber.Length != 0;
 		}
 
 		private void mnu_COMPort_Click(object sender, System.EventArgs e)
 		{
+			frmComPort f = new frmComPort();
+			PortCancel = f.ShowDialog(this) != DialogResult.OK;
+			if (!PortCancel)
+				statusBarPanel1.Text = PortNumber = f.Port;
+			f.Dispose();
 		}
 
 		private void mnuCommands_Click(object sender, System.EventArgs e)
 		{
+			frmComands f = new frmComands();
+			f.ShowDialog(this);
+			f.Dispose();
 		}
 
 		private void mnuModemComunication_Click(object sender, System.EventArgs e)
 		{
+			frmModem f = new frmModem(cp);
+			f.ShowDialog(this);
+			f.Dispose();
+		}
+
+		// The RAU site password stored in the open project
+		internal string SitePassword {
+			get { return Convert.ToString(cmdSelectPassword.ExecuteScalar()); }
+			set {
+				cmdUpdatePassword.Parameters["pass"].Value = value;
+				cmdUpdatePassword.ExecuteNonQuery();
+			}
 		}
 	}
 }
