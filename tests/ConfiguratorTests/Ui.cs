@@ -23,6 +23,8 @@ static class Ui
    {
       Type t = o as Type ?? o.GetType();
       FieldInfo fi = t.GetField(name, All);
+      for (Type b = t.BaseType; fi == null && b != null; b = b.BaseType)
+         fi = b.GetField(name, All);
       return (T)(fi != null ? fi.GetValue(o is Type ? null : o) : t.GetProperty(name, All).GetValue(o is Type ? null : o, null));
    }
 
