@@ -62,16 +62,12 @@ public class SerialTests
             "INSERT INTO Project (ProjectName, Properties) VALUES ('Hall', '')",
             "INSERT INTO Floor (Name, ProjectName) VALUES ('Ground', 'Hall')",
             "INSERT INTO Room (idFloor, Name) VALUES (1, 'Lobby')",
-            "INSERT INTO Station (idRoom, Name, Ubication, StationNumber, PartNumber, S2_S1, MaxInputs, FieldLabel, PlateColor, ButtonColor, FacePlatePN) VALUES (1, 'NS3', '', 3, 'PSC-08', '03', 8, '', '', '', '')",
-            "INSERT INTO Switch (idStation, Name, [Number], [Function], INS, DMT, GL, XL, Flag, Rate, PSTNumber, XTNLevel) VALUES (1, 'SW3:1', 1, 0, False, False, False, False, 0, 0, 0, 0)",
-            "INSERT INTO Switch (idStation, Name, [Number], [Function], INS, DMT, GL, XL, Flag, Rate, PSTNumber, XTNLevel) VALUES (1, 'SW3:2', 2, 0, False, False, False, False, 0, 0, 0, 0)",
-            "INSERT INTO Load (idRoom, Name, Power, Type, Dimmable, Assigned, CRNumber) VALUES (1, 'Spots', 500, 'Incandescent', True, True, '')",
-            "INSERT INTO Load (idRoom, Name, Power, Type, Dimmable, Assigned, CRNumber) VALUES (1, 'Wall', 500, 'Incandescent', True, True, '')",
-            "INSERT INTO PowerPack (ProjectName, Name, Box1, Box2, S2_S1_1, S2_S1_2, Ubication, PartNumber) VALUES ('Hall', 'PP1', 3, 4, '03', '04', '', 'PD804')",
-            "INSERT INTO Outp (idPowerPack, Name, CRNumber, OutputNum, BreakerNum, BreakerPhase, Comments, Assigned) VALUES (1, 'C2', '', 2, 0, '', '', True)",
-            "INSERT INTO Outp (idPowerPack, Name, CRNumber, OutputNum, BreakerNum, BreakerPhase, Comments, Assigned) VALUES (1, 'C6', '', 6, 0, '', '', True)",
-            "INSERT INTO LoadOutput (idLoad, idOutput) VALUES (1, 1)",
-            "INSERT INTO LoadOutput (idLoad, idOutput) VALUES (2, 2)" })
+            "INSERT INTO Station (idRoom, Name, StationNumber, PartNumber, FacePlatePN) VALUES (1, 'NS3', 3, 'PSC-08', '')",
+            "INSERT INTO Switch (idStation, Name, [Number]) VALUES (1, 'SW3:1', 1), (1, 'SW3:2', 2)",
+            "INSERT INTO Load (idRoom, Name, Power, Dimmable, Assigned) VALUES (1, 'Spots', 500, 1, 1), (1, 'Wall', 500, 1, 1)",
+            "INSERT INTO PowerPack (ProjectName, Name, Box1, Box2, PartNumber) VALUES ('Hall', 'PP1', 3, 4, 'PD804')",
+            "INSERT INTO Outp (idPowerPack, Name, OutputNum, Assigned) VALUES (1, 'C2', 2, 1), (1, 'C6', 6, 1)",
+            "INSERT INTO LoadOutput (idLoad, idOutput) VALUES (1, 1), (2, 2)" })
             if (sql.Trim().Length > 0) new SqliteCommand(sql, cn).ExecuteNonQuery();
       }
       return Ui.Start(path);
@@ -210,17 +206,17 @@ public class SerialTests
    {
       using (Device rau = new Device("RAU")) {
          frmMenuPpal f = Project();
-         string wall = "";
+         string spots = "";
          Commands(f, null, c => {
             Select(c, "Wall");
             Ui.Call(c, "cmdOn_Click", null, EventArgs.Empty);
             Select(c, "Spots");
-            wall = Level(c);
+            spots = Level(c);
             Ui.Call(c, "cmdExit_Click", null, EventArgs.Empty);
          });
          Assert.True(rau.Got("*GRPS@04.2*LVON*RUNC"));
          Assert.True(rau.Got("*GRPS@03.2*LVRQ*RUNC"));
-         Assert.Equal("000", wall);
+         Assert.Equal("000", spots);
          f.Close();
       }
    }
