@@ -70,6 +70,7 @@ namespace CALROREX
 	{
 		private System.Windows.Forms.TextBox txtScreen;
 		private System.Windows.Forms.TextBox txtLine;
+		private System.Windows.Forms.Button cmdClose;
 		private System.Windows.Forms.Timer tmrRead;
 		private Rs232 rs;
 
@@ -83,6 +84,7 @@ namespace CALROREX
 		{
 			this.txtScreen = new System.Windows.Forms.TextBox();
 			this.txtLine = new System.Windows.Forms.TextBox();
+			this.cmdClose = new System.Windows.Forms.Button();
 			this.tmrRead = new System.Windows.Forms.Timer();
 			this.SuspendLayout();
 			this.txtScreen.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -95,10 +97,15 @@ namespace CALROREX
 			this.txtLine.Font = new System.Drawing.Font("Courier New", 9F);
 			this.txtLine.TabIndex = 0;
 			this.txtLine.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtLine_KeyDown);
+			this.cmdClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.cmdClose.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.cmdClose.TabIndex = 1;
+			this.cmdClose.Text = "&Close";
 			this.tmrRead.Interval = 200;
 			this.tmrRead.Tick += new System.EventHandler(this.tmrRead_Tick);
+			this.CancelButton = this.cmdClose;
 			this.ClientSize = new System.Drawing.Size(560, 360);
-			this.Controls.AddRange(new System.Windows.Forms.Control[] { this.txtScreen, this.txtLine });
+			this.Controls.AddRange(new System.Windows.Forms.Control[] { this.txtScreen, this.txtLine, this.cmdClose });
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Modem Communication on " + frmMenuPpal.PortNumber;

@@ -23,6 +23,9 @@ namespace CALROREX
 		private void mnuCommands_Click(object sender, System.EventArgs e)
 		{
 			frmComands f = new frmComands();
+			// Mono's font is taller than the designer's; unscaled, a smaller one lets the buttons' texts fit
+			f.AutoScale = false;
+			f.Font = new System.Drawing.Font(f.Font.FontFamily, 6.25F);
 			f.ShowDialog(this);
 			f.Dispose();
 		}
