@@ -25,6 +25,7 @@ namespace CALROREX
 			lv_sp_Loads.DragOver += new DragEventHandler(lv_sp_Loads_DragOver);
 			lv_sp_Loads.DragDrop += new DragEventHandler(lv_sp_Loads_DragDrop);
 			lv_sp_Loads.KeyDown += new KeyEventHandler(lv_sp_Loads_KeyDown);
+			mnu_PSC08.Click += new System.EventHandler(mnu_Add_click);
 			CloseProject_Click(sender, e);
 			if (LoadWithArguments)
 				mnuFile_OpenProject_Click(sender, e);
@@ -219,22 +220,22 @@ namespace CALROREX
 		#region Consecutive station and box numbers
 		private void GetConsecutiveStationNum()
 		{
-			StationNum_Consecutive = MaxNumber(cmdSelectStationNumbers) + 1;
+			StationNum_Consecutive = MaxNumber(cmdSelectStationNumbers, 1) + 1;
 		}
 
 		private void GetConsecutiveBoxNum()
 		{
-			BoxNum_Consecutive = MaxNumber(cmdSelectBoxNum) + 1;
+			BoxNum_Consecutive = MaxNumber(cmdSelectBoxNum, 2) + 1;
 		}
 
-		// The highest number in any column that the command selects for the open project (0 when none)
-		private int MaxNumber(OleDbCommand cmd)
+		// The highest number in the first 'columns' columns that the command selects for the open project (0 when none)
+		private int MaxNumber(OleDbCommand cmd, int columns)
 		{
 			int max = 0;
 			cmd.Parameters[0].Value = ActualProject;
 			OleDbDataReader dr = cmd.ExecuteReader();
 			while (dr.Read())
-				for (int i = 0; i < dr.FieldCount; i++)
+				for (int i = 0; i < columns; i++)
 					max = Math.Max(max, dr.GetInt32(i));
 			dr.Close();
 			return max;
@@ -319,10 +320,11 @@ namespace CALROREX
 				case (int)TreeImageEnum.OutpAsig: cmd = cmdSelectOutpData;      break;
 			}
 			lvProp.Items.Add("Name").SubItems.Add(node.Text);
-			if (cmd == null || ActualProject.Length == 0)
+			object key = (node.ImageIndex == (int)TreeImageEnum.Pr) ? (object)node.Text : node.Tag;
+			if (cmd == null || key == null || ActualProject.Length == 0)   // key: none yet while a node is being added
 				return;
 			try {
-				cmd.Parameters[0].Value = (node.ImageIndex == (int)TreeImageEnum.Pr) ? (object)node.Text : node.Tag;
+				cmd.Parameters[0].Value = key;
 				OleDbDataReader dr = cmd.ExecuteReader();
 				if (dr.Read())
 					for (int i = 0; i < dr.FieldCount; i++)
