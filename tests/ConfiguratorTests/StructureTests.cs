@@ -52,6 +52,16 @@ public class StructureTests
       return f;
    }
 
+   // Build's project with a load L, a station PS02 and a PD804
+   static frmMenuPpal Furnished(out TreeNode room)
+   {
+      frmMenuPpal f = Build(out room);
+      Load(f, room, "L", "60");
+      Menu<frmStationProperties>(f, room, "mnu_caPs02");
+      Menu<frmPowerPackProperties>(f, HardRoot(f), "mnu_Add_PD804");
+      return f;
+   }
+
    static TreeNode HardRoot(frmMenuPpal f) { return Tree(f, "tvHard").Nodes[0]; }
 
    [Fact]
@@ -186,11 +196,8 @@ public class StructureTests
    public void RenameEachKindOfNode()
    {
       TreeNode room;
-      frmMenuPpal f = Build(out room);
-      Load(f, room, "L", "60");
-      Menu<frmStationProperties>(f, room, "mnu_caPs01");
-      Menu<frmPowerPackProperties>(f, HardRoot(f), "mnu_Add_PD216");
-      TreeNode station = Child(room, "PS01"), pp = HardRoot(f).Nodes[0];
+      frmMenuPpal f = Furnished(out room);
+      TreeNode station = Child(room, "PS02"), pp = HardRoot(f).Nodes[0];
       Rename(f, pp.Nodes[0], "Hall");
       Rename(f, pp, "Panel");
       Rename(f, station.Nodes[0], "Up");
@@ -198,7 +205,7 @@ public class StructureTests
       Rename(f, Child(room, "L"), "Spot");
       Rename(f, room, "Lobby");
       Rename(f, room.Parent, "Ground");
-      Assert.Equal("Ground Lobby Door Up Spot Panel Hall", Rows(f, "Name", "(" + string.Join(" UNION ALL ",
+      Assert.Equal("Ground Lobby Door Up Sw1:2 Spot Panel Hall", Rows(f, "Name", "(" + string.Join(" UNION ALL ",
          "Floor Room Station Switch Load PowerPack Outp".Split().Select(t => "SELECT Name FROM " + t)) + " WHERE OutputNum = 1)"));
       f.Close();
    }
@@ -221,10 +228,7 @@ public class StructureTests
    public void PropertiesOfStationLoadPowerPackAndCircuit()
    {
       TreeNode room;
-      frmMenuPpal f = Build(out room);
-      Load(f, room, "L", "60");
-      Menu<frmStationProperties>(f, room, "mnu_caPs02");
-      Menu<frmPowerPackProperties>(f, HardRoot(f), "mnu_Add_PD804");
+      frmMenuPpal f = Furnished(out room);
       Menu<frmStationProperties>(f, Child(room, "PS02"), "mnuSt_Properties", d => { d.st_Number = 7; d.st_FieldLabel = "Entry"; }, "Update");
       Menu<frmLoadProp>(f, Child(room, "L"), "mnuLd_Properties", d => { d.ld_PowerText = "250"; d.ld_DimmableChecked = true; }, "Update");
       Ui.AnswerMessageBox("Yes");
