@@ -227,7 +227,7 @@ namespace CALROREX
 			BoxNum_Consecutive = MaxNumber(cmdSelectBoxNum) + 1;
 		}
 
-		// The highest number in any column that the command selects for the open project (0 when none)
+		// The highest number in any integer column that the command selects for the open project (0 when none)
 		private int MaxNumber(OleDbCommand cmd)
 		{
 			int max = 0;
@@ -235,7 +235,8 @@ namespace CALROREX
 			OleDbDataReader dr = cmd.ExecuteReader();
 			while (dr.Read())
 				for (int i = 0; i < dr.FieldCount; i++)
-					max = Math.Max(max, dr.GetInt32(i));
+					if (dr.GetValue(i) is int)
+						max = Math.Max(max, dr.GetInt32(i));
 			dr.Close();
 			return max;
 		}
