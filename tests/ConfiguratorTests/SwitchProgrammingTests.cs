@@ -49,13 +49,13 @@ public class SwitchProgrammingTests
       }
    }
 
-   // Opens the project and selects the switch, as a click on it in the tree
+   // Opens the project, selects the switch and its Switch Programming (menu of the switch)
    static frmMenuPpal Open(string path)
    {
       frmMenuPpal f = Ui.Start(path);
       TreeView tv = Ui.Get<TreeView>(f, "tvProject");
       tv.SelectedNode = tv.Nodes[0].Nodes[0].Nodes[0].Nodes[0].Nodes[0];
-      Application.DoEvents();
+      Ui.Click(f, "mnuSw_SwitchProgramming");
       return f;
    }
 
@@ -85,7 +85,6 @@ public class SwitchProgrammingTests
    {
       string path = Project(3);
       frmMenuPpal f = Open(path);
-      Ui.Click(f, "mnuSw_SwitchProgramming");
       Assert.Equal(2, C<TabControl>(f, "tbcActions").SelectedIndex);
       Assert.Equal("F1 \\ R1 \\ ST1 \\ PS1:1  (1)", C<Label>(f, "lbl_sp_SwitchPath").Text);
       Function(f, 5);
@@ -204,7 +203,6 @@ public class SwitchProgrammingTests
       string path = Project(1);
       frmMenuPpal f = Open(path);
       TabControl tabs = C<TabControl>(f, "tbcActions");
-      tabs.SelectedIndex = 2;
       Function(f, 3);
       Ui.AnswerMessageBox("No");
       tabs.SelectedIndex = 0;

@@ -18,6 +18,7 @@ namespace CALROREX
 			ShowInTaskbar = false;
 			ClientSize = new Size(420, 320);
 			Owner = frmMenuPpal.frm;
+			Owner.FormClosed += delegate { Close(); };
 			lvLoads.Dock = DockStyle.Fill;
 			lvLoads.View = View.Details;
 			lvLoads.HeaderStyle = ColumnHeaderStyle.None;
@@ -46,10 +47,10 @@ namespace CALROREX
 				frmMenuPpal.frm.DropLoad((int)l.Tag);
 		}
 
-		protected override void OnClosed(EventArgs e)
+		protected override void Dispose(bool disposing)
 		{
 			frmMenuPpal.ld = null;
-			base.OnClosed(e);
+			base.Dispose(disposing);
 		}
 	}
 }

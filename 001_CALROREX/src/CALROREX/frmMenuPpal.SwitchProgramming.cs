@@ -78,14 +78,16 @@ namespace CALROREX
 				}
 		}
 
-		// A load added from the picker goes into the switch's list as the drop of its id would
+		// A load added from the picker goes into the switch's list as the drag of its id would:
+		// on an enabled list, dropped when DragOver allows it
 		internal void DropLoad(int idLoad)
 		{
 			if (!lv_sp_Loads.Enabled)
 				return;
 			DragEventArgs e = new DragEventArgs(new DataObject(idLoad), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
 			lv_sp_Loads_DragOver(lv_sp_Loads, e);
-			lv_sp_Loads_DragDrop(lv_sp_Loads, e);
+			if (e.Effect == DragDropEffects.Copy)
+				lv_sp_Loads_DragDrop(lv_sp_Loads, e);
 		}
 	}
 }
