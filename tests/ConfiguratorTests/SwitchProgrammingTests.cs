@@ -19,7 +19,7 @@ public class SwitchProgrammingTests
          "INSERT INTO Station (idRoom, Name, Ubication, StationNumber, PartNumber, S2_S1, MaxInputs, FieldLabel, PlateColor, ButtonColor, FacePlatePN) " +
          "VALUES (1, 'ST1', '', 1, 'PSC-08', '01', 8, '', '', '', '')",
          "INSERT INTO Switch (idStation, Name, [Number], [Function], INS, DMT, GL, XL, Flag, Rate, PSTNumber, XTNLevel) " +
-         "VALUES (1, 'PS1:1', 1, 0, True, False, False, False, 3, 1, 0, 0)",
+         "VALUES (1, 'PS1:1', 1, 0, True, False, False, False, 3, 9, 254, 100)",
          "INSERT INTO Rate (idSwitch, Sec) VALUES (1, True)");
       for (int i = 1; i <= loads; i++)
          Sql(path, "INSERT INTO Load (idRoom, Name, Power, Type, Dimmable, Assigned, CRNumber) VALUES (1, 'L" + i + "', 100, 'Incandescent', True, False, '')");

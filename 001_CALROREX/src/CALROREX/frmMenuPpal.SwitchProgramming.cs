@@ -24,7 +24,8 @@ namespace CALROREX
 				ActualStation = (int)node.Parent.Tag;
 				cmdSelectSwitchRate.Parameters["idSwitch"].Value = ActualSwitch;
 				dr = cmdSelectSwitchRate.ExecuteReader();
-				bool sec = !dr.Read() || dr.GetBoolean(0);
+				dr.Read();
+				bool sec = dr.GetBoolean(0);
 				dr.Close();
 				opt_sp_Rate_Sec.Checked = sec;
 				opt_sp_Rate_Min.Checked = !sec;
@@ -37,9 +38,9 @@ namespace CALROREX
 				chk_sp_SoftSwitch.Checked = !dr.GetBoolean(3);
 				chk_sp_Dimmable.Checked = dr.GetBoolean(4);
 				chk_sp_Global.Checked = dr.GetBoolean(5);
-				updn_sp_Rate.Value = Math.Min(Math.Max(dr.GetByte(8), updn_sp_Rate.Minimum), updn_sp_Rate.Maximum);
-				updn_sp_Preset.Value = Math.Min(dr.GetByte(9), updn_sp_Preset.Maximum);
-				updn_sp_ExtLevel.Value = Math.Min(dr.GetByte(10), updn_sp_ExtLevel.Maximum);
+				updn_sp_Rate.Value = dr.GetByte(8);
+				updn_sp_Preset.Value = dr.GetByte(9);
+				updn_sp_ExtLevel.Value = dr.GetByte(10);
 				dr.Close();
 
 				TreeNode st = node.Parent, rm = st.Parent;
