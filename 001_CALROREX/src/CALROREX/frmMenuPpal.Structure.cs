@@ -53,6 +53,7 @@ namespace CALROREX
 			string picture = ImageFileName[((myTn)e.Node).PictureIndex];
 			pictureBox1.Image = (picture.Length == 0) ? null : Image.FromFile(Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images"), picture));
 			ShowDetails();
+			ShowSwitchProgramming(e.Node);
 		}
 
 		// A click selects the node under the mouse; on no node the tree's own menu is shown
