@@ -19,7 +19,7 @@ public class SwitchProgrammingTests
          "INSERT INTO Station (idRoom, Name, Ubication, StationNumber, PartNumber, S2_S1, MaxInputs, FieldLabel, PlateColor, ButtonColor, FacePlatePN) " +
          "VALUES (1, 'ST1', '', 1, 'PSC-08', '01', 8, '', '', '', '')",
          "INSERT INTO Switch (idStation, Name, [Number], [Function], INS, DMT, GL, XL, Flag, Rate, PSTNumber, XTNLevel) " +
-         "VALUES (1, 'PS1:1', 1, 0, True, False, False, False, 3, 1, 0, 0)",
+         "VALUES (1, 'PS1:1', 1, 0, True, False, False, False, 3, 9, 254, 100)",
          "INSERT INTO Rate (idSwitch, Sec) VALUES (1, True)");
       for (int i = 1; i <= loads; i++)
          Sql(path, "INSERT INTO Load (idRoom, Name, Power, Type, Dimmable, Assigned, CRNumber) VALUES (1, 'L" + i + "', 100, 'Incandescent', True, False, '')");
@@ -49,13 +49,13 @@ public class SwitchProgrammingTests
       }
    }
 
-   // Opens the project and selects the switch, as a click on it in the tree
+   // Opens the project, selects the switch and its Switch Programming (menu of the switch)
    static frmMenuPpal Open(string path)
    {
       frmMenuPpal f = Ui.Start(path);
       TreeView tv = Ui.Get<TreeView>(f, "tvProject");
       tv.SelectedNode = tv.Nodes[0].Nodes[0].Nodes[0].Nodes[0].Nodes[0];
-      Application.DoEvents();
+      Ui.Click(f, "mnuSw_SwitchProgramming");
       return f;
    }
 
@@ -85,7 +85,6 @@ public class SwitchProgrammingTests
    {
       string path = Project(3);
       frmMenuPpal f = Open(path);
-      Ui.Click(f, "mnuSw_SwitchProgramming");
       Assert.Equal(2, C<TabControl>(f, "tbcActions").SelectedIndex);
       Assert.Equal("F1 \\ R1 \\ ST1 \\ PS1:1  (1)", C<Label>(f, "lbl_sp_SwitchPath").Text);
       Function(f, 5);
@@ -204,7 +203,6 @@ public class SwitchProgrammingTests
       string path = Project(1);
       frmMenuPpal f = Open(path);
       TabControl tabs = C<TabControl>(f, "tbcActions");
-      tabs.SelectedIndex = 2;
       Function(f, 3);
       Ui.AnswerMessageBox("No");
       tabs.SelectedIndex = 0;
