@@ -627,6 +627,8 @@ using CrystalDecisions.Windows.Forms;
 			
 				// remove the item in the Tree View
 				tvact.SelectedNode.Remove();
+				FillUnasignedLoadTree(tvLoads);                 // what it held is free again
+				Fill_TreeView_Projects(ActualProject, tvHard);
 
 				switch(s) {
 					case "Station":

@@ -184,12 +184,16 @@ namespace CALROREX
 					myTn rmCopy = new myTn(rm.Text, 0, (int)TreeImageEnum.Rm, (int)SelNodeImageEnum.Rm);
 					daLoad.SelectCommand.Parameters[0].Value = rm.Tag;
 					OleDbDataReader dr = daLoad.SelectCommand.ExecuteReader();
-					while (dr.Read())
+					while (dr.Read()) {
+						foreach (myTn n in rm.Nodes)   // the load's node in the location tree shows whether it is assigned
+							if (n.ImageIndex >= (int)TreeImageEnum.Ld && (int)n.Tag == dr.GetInt32(0))
+								n.ImageIndex = n.SelectedImageIndex = dr.GetBoolean(5) ? (int)TreeImageEnum.LdInStationTree : (int)TreeImageEnum.Ld;
 						if (!dr.GetBoolean(5)) {
 							myTn ld = new myTn(dr.GetString(1), 24, (int)TreeImageEnum.Ld, (int)SelNodeImageEnum.Ld);
 							ld.Tag = dr.GetInt32(0);
 							rmCopy.Nodes.Add(ld);
 						}
+					}
 					dr.Close();
 					if (rmCopy.Nodes.Count > 0)
 						flCopy.Nodes.Add(rmCopy);

@@ -50,6 +50,7 @@ namespace CALROREX
 					WhereIam = (int)WhereIAm.Outp;
 					break;
 			}
+			ShowRelations(e.Node);
 			string picture = ImageFileName[((myTn)e.Node).PictureIndex];
 			pictureBox1.Image = (picture.Length == 0) ? null : Image.FromFile(Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images"), picture));
 			ShowDetails();
