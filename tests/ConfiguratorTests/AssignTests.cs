@@ -112,11 +112,6 @@ public class AssignTests
       Ui.Call(f, "contextMenuOutp_Popup", f, EventArgs.Empty);
       Assert.True(Get<MenuItem>(f, "mnuOut_AssignLoad").Enabled);
       Assert.False(Get<MenuItem>(f, "mnu_UnassignLoad").Enabled);
-      Ui.AnswerMessageBox("OK");
-      Ui.Click(f, "mnuOut_AssignLoad");                      // no load picked yet
-      Assert.Contains("Select a Load in Unassigned Loads", Ui.Said);
-      Assert.Equal(1, Get<TabControl>(f, "tbcActions").SelectedIndex);
-
       Get<TreeView>(f, "tvLoads").SelectedNode = Find(Get<TreeView>(f, "tvLoads").Nodes, "Heater");
       Ui.Click(f, "mnuOut_AssignLoad");
       Assert.Equal("Heater@1:2|2", Assigned(path));
@@ -128,6 +123,11 @@ public class AssignTests
       Ui.Click(f, "mnu_UnassignLoad");
       Assert.Equal("|0", Assigned(path));
       Trees(f, ct, "Heater", false);
+      Ui.AnswerMessageBox("OK");
+      Ui.Click(f, "mnuOut_AssignLoad");                      // no load picked in Unassigned Loads
+      Assert.Contains("Select a Load in Unassigned Loads", Ui.Said);
+      Assert.Equal(1, Get<TabControl>(f, "tbcActions").SelectedIndex);
+      Assert.Equal("|0", Assigned(path));
       f.Close();
       f = Ui.Start(path);
       Trees(f, Circuit(f, 0, 1), "Heater", false);

@@ -177,6 +177,7 @@ namespace CALROREX
 		private void FillUnasignedLoadTree(TreeView tv)
 		{
 			tv.BeginUpdate();
+			tv.SelectedNode = null;   // Mono keeps a cleared tree's selection
 			tv.Nodes.Clear();
 			foreach (myTn fl in tvProject.Nodes.Count > 0 ? tvProject.Nodes[0].Nodes : tvProject.Nodes) {
 				myTn flCopy = new myTn(fl.Text, 0, (int)TreeImageEnum.Fl, (int)SelNodeImageEnum.Fl);
