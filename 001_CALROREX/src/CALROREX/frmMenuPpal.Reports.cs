@@ -38,7 +38,7 @@ namespace CALROREX
 			ShowReport("Panel Report", "PanelReport.rpt", null, "Panel",
 				"SELECT PowerPack.Name AS PowerPackName, PowerPack.PartNumber, PowerPack.Box1, Outp.OutputNum, Outp.Name AS CircuitName, " +
 				"Outp.BreakerNum, Outp.BreakerPhase, Outp.Comments, Load.Name AS LoadName, Load.Power " +
-				"FROM (((PowerPack INNER JOIN Outp ON PowerPack.idPowerPack = Outp.idPowerPack) LEFT JOIN LoadOutput ON Outp.idOutput = LoadOutput.idOutput) " +
+				"FROM (((PowerPack LEFT JOIN Outp ON PowerPack.idPowerPack = Outp.idPowerPack) LEFT JOIN LoadOutput ON Outp.idOutput = LoadOutput.idOutput) " +
 				"LEFT JOIN Load ON LoadOutput.idLoad = Load.idLoad) WHERE (PowerPack.ProjectName = ?) ORDER BY PowerPack.Box1, Outp.OutputNum");
 		}
 
@@ -62,7 +62,7 @@ namespace CALROREX
 				DataSet ds = new DataSet(Path.GetFileNameWithoutExtension(file));
 				for (int t = 0; t < tables.Length; t += 2) {
 					OleDbDataAdapter da = new OleDbDataAdapter();
-					da.SelectCommand = new OleDbCommand(tables[t + 1], oleDbConnection1);
+					da.SelectCommand = new OleDbCommand { CommandText = tables[t + 1], Connection = oleDbConnection1 };
 					for (int i = tables[t + 1].Split('?').Length; i > 1; i--) {
 						OleDbParameter p = new OleDbParameter("ProjectName", OleDbType.VarWChar, 50, "ProjectName");
 						p.Value = ActualProject;
