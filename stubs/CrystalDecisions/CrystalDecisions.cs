@@ -1,18 +1,17 @@
 // Plain stand-in for Crystal Reports (CrystalDecisions.*), the report renderer the configurator's reports were made with;
 // it is not served. It holds only what the configurator calls. No report engine: the layout in the .rpt file is not read
-// (a missing file does not matter) and the viewer shows the tables handed to the report as plain rows of text.
+// (a missing file does not matter) and the viewer shows the tables handed to the report as plain rows in grids.
 namespace CrystalDecisions.CrystalReports.Engine
 {
 	using System.Data;
 
 	public class ReportDocument
 	{
-		internal string FileName = "";
 		internal DataSet Data = new DataSet();
 
+		// The layout is not read
 		public void Load(string filename)
 		{
-			FileName = filename;
 		}
 
 		public void SetDataSource(DataSet dataSet)
@@ -28,57 +27,40 @@ namespace CrystalDecisions.Shared
 
 namespace CrystalDecisions.Windows.Forms
 {
-	using System;
 	using System.Data;
 	using System.Drawing;
-	using System.IO;
-	using System.Text;
 	using System.Windows.Forms;
 	using CrystalDecisions.CrystalReports.Engine;
 
 	public class CrystalReportViewer : UserControl
 	{
-		readonly TextBox text = new TextBox { Multiline = true, ReadOnly = true, WordWrap = false, ScrollBars = ScrollBars.Both,
-			Dock = DockStyle.Fill, BackColor = Color.White, Font = new Font(FontFamily.GenericMonospace, 9) };
 		object source;
 
 		public CrystalReportViewer()
 		{
-			Controls.Add(text);
+			AutoScroll = true;
+			BackColor = Color.White;
 		}
 
-		// Each table of the report's data: its name, the column names and one line a row, in columns
+		// Each table of the report's data under its name, in a grid of its rows
 		public object ReportSource
 		{
 			get { return source; }
 			set {
 				source = value;
-				ReportDocument doc = (ReportDocument)value;
-				StringBuilder sb = new StringBuilder(Path.GetFileNameWithoutExtension(doc.FileName) + Environment.NewLine);
-				foreach (DataTable t in doc.Data.Tables) {
-					int[] width = new int[t.Columns.Count];
-					foreach (DataColumn c in t.Columns) {
-						width[c.Ordinal] = c.ColumnName.Length;
-						foreach (DataRow r in t.Rows)
-							width[c.Ordinal] = Math.Max(width[c.Ordinal], Convert.ToString(r[c]).Length);
-					}
-					sb.Append(Environment.NewLine + t.TableName + Environment.NewLine);
-					sb.Append(Line(t.Columns, width, c => ((DataColumn)c).ColumnName));
-					foreach (DataRow r in t.Rows)
-						sb.Append(Line(r.ItemArray, width, Convert.ToString));
+				int y = 4;
+				foreach (DataTable t in ((ReportDocument)value).Data.Tables) {
+					Label name = new Label { Text = t.TableName, Location = new Point(4, y), AutoSize = true };
+					DataGridView grid = new DataGridView { DataSource = t, ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false,
+						BackgroundColor = Color.White, Location = new Point(4, y + 20),
+						Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right, Width = ClientSize.Width - 8 };
+					grid.Height = grid.ColumnHeadersHeight + t.Rows.Count * grid.RowTemplate.Height + 4;
+					grid.DataBindingComplete += delegate { grid.AutoResizeColumns(); };
+					Controls.Add(name);
+					Controls.Add(grid);
+					y = grid.Bottom + 12;
 				}
-				text.Text = sb.ToString();
 			}
-		}
-
-		static string Line(System.Collections.IEnumerable cells, int[] width, Func<object, string> show)
-		{
-			StringBuilder sb = new StringBuilder();
-			int i = 0;
-			foreach (object c in cells) {
-				sb.Append(show(c).PadRight(width[i++] + 2));
-			}
-			return sb.ToString().TrimEnd() + Environment.NewLine;
 		}
 	}
 }
