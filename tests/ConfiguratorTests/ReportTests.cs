@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.Common;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CALROREX;
 using CrystalDecisions.Windows.Forms;
@@ -11,29 +12,35 @@ using Xunit;
 // C21: the reports, each through its menu item, checked on the data set that the report receives
 public class ReportTests
 {
-	// A new project through the form: floor Ground, rooms Hall and Office, stations 1 (PSC-08, FCP04, two switches),
-	// 2 (PSC-08, FCP04) and 3 (DCI16, no face plate); loads Downlights (Hall, on circuit 1 of PP1) and Fan (Office);
-	// power packs PP1 (PD404, circuits 1 and 2) and PP2 (PD804); prices PSC-08 95, FCP04 12.5, DCI16 140, PD404 310, PD804 520
+	const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Static;
+
+	// StructureTests' Menu: clicks the menu item on the node, fills its dialog and presses the button
+	static void Menu<T>(frmMenuPpal f, TreeNode n, string item, Action<T> fill = null, string button = "Add") where T : Form
+	{
+		typeof(StructureTests).GetMethod("Menu", Hidden).MakeGenericMethod(typeof(T)).Invoke(null, new object[] { f, n, item, fill, button });
+	}
+
+	// A project built through the form: Floor 1/Room 1 with stations 1 (label Lobby, White, Ivory) and 2 (PSC-08, face plate FCP04)
+	// and 3 (DCI16), loads Downlights (300 W, dimmable; on switch Sw1:1) and Fan (100 W; on Sw1:2); unless none, power packs PD404
+	// (its circuit 1, breaker 12 A, drives Downlights) and PD804. Assigning loads to switches and circuits is done with the form's
+	// own commands (no user path yet). Prices: PSC-08 95, FCP04 12.5, DCI16 140, PD404 310, PD804 520
 	static frmMenuPpal Project(bool powerPacks = true)
 	{
-		frmMenuPpal f = ProjectTests.NewProject(Ui.Folder(), "Hotel");
-		Run(f, "oleDbInsertCommand4", "Ground", "Hotel");
-		Run(f, "oleDbInsertCommand7", 1, "Hall");
-		Run(f, "oleDbInsertCommand7", 1, "Office");
-		Run(f, "oleDbInsertCommand6", 1, "PS01", "Entrance", 1, "PSC-08", "01", 8, "Lobby", "White", "Ivory", "FCP04");
-		Run(f, "oleDbInsertCommand6", 2, "PS02", "Door", 2, "PSC-08", "02", 8, "Office", "Black", "White", "FCP04");
-		Run(f, "oleDbInsertCommand6", 1, "DC03", "Desk", 3, "DCI16", "03", 16, "Desk", "", "", "");
-		Run(f, "oleDbInsertCommand3", 1, "PS01:1", 1, 1, true, true, false, false, 0, 0, 0, 0);
-		Run(f, "oleDbInsertCommand3", 1, "PS01:2", 2, 2, true, false, false, false, 0, 0, 0, 0);
-		Run(f, "oleDbInsertCommand2", 1, "Downlights", 300, "Incandescent", true, powerPacks, "");
-		Run(f, "oleDbInsertCommand2", 2, "Fan", 100, "Motor", false, false, "");
+		object[] room = { null };
+		frmMenuPpal f = (frmMenuPpal)typeof(StructureTests).GetMethod("Build", Hidden).Invoke(null, room);
+		TreeNode rm = (TreeNode)room[0];
+		Menu<frmStationProperties>(f, rm, "menuItem5", d => { d.st_FieldLabel = "Lobby"; d.st_PlateColor = "White"; d.st_ButtonColor = "Ivory"; });
+		Menu<frmStationProperties>(f, rm, "menuItem5");
+		Menu<frmStationProperties>(f, rm, "mnu_DCI16");
+		Menu<frmLoadProp>(f, rm, "mnuRm_AddLoad", d => { d.ld_NameText = "Downlights"; d.ld_PowerText = "300"; d.ld_TypeText = "Incandescent"; d.ld_DimmableChecked = true; });
+		Menu<frmLoadProp>(f, rm, "mnuRm_AddLoad", d => { d.ld_NameText = "Fan"; d.ld_PowerText = "100"; d.ld_TypeText = "Motor"; });
 		Run(f, "cmdInsertSwitchLoad", 1, 1);
-		Run(f, "cmdInsertSwitchLoad", 1, 2);
+		Run(f, "cmdInsertSwitchLoad", 2, 2);
 		if (powerPacks) {
-			Run(f, "oleDbInsertCommand8", "Hotel", "PP1", 1, 0, "01", "", "Panel A", "PD404");
-			Run(f, "oleDbInsertCommand8", "Hotel", "PP2", 2, 3, "02", "03", "Panel A", "PD804");
-			Run(f, "oleDbInsertCommand5", 1, "Circuit 1", "", 1, 12, "A", "Lobby ceiling", true);
-			Run(f, "oleDbInsertCommand5", 1, "Circuit 2", "", 2, 14, "B", "", false);
+			TreeView hard = Ui.Get<TreeView>(f, "tvHard");
+			Menu<frmPowerPackProperties>(f, hard.Nodes[0], "mnu_Add_PD404");
+			Menu<frmPowerPackProperties>(f, hard.Nodes[0], "mnu_Add_PD804");
+			Menu<frmCircuitProperties>(f, hard.Nodes[0].Nodes[0].Nodes[0], "mnuOut_Properties", d => { d.cp_BreakerNum = 12; d.cp_BreakerPhase = "A"; d.cp_Comment = "Lobby ceiling"; }, "Update");
 			Run(f, "cmdInsertLoadOutp", 1, 1);
 		}
 		Sql(f, "UPDATE PriceList SET Price = 95 WHERE PartNumber = 'PSC-08'", "UPDATE PriceList SET Price = 12.5 WHERE PartNumber = 'FCP04'",
@@ -61,14 +68,15 @@ public class ReportTests
 	}
 
 	// Opens the report through its menu item; the data set its viewer shows
-	static DataSet Report(frmMenuPpal f, string menuItem)
+	static DataSet Report(frmMenuPpal f, string menuItem, bool close = true)
 	{
 		Ui.Click(f, menuItem);
 		Form viewer = Application.OpenForms.Cast<Form>().Last();
 		Assert.IsType<CrystalReportViewer>(viewer.Controls[0]);
 		DataSet ds = Ui.Get<DataSet>(((CrystalReportViewer)viewer.Controls[0]).ReportSource, "Data");
 		viewer.Close();
-		f.Close();
+		if (close)
+			f.Close();
 		return ds;
 	}
 
@@ -91,26 +99,31 @@ public class ReportTests
 	public void LoadsReportShowsWhereEachLoadIsAndWhatDrivesIt()
 	{
 		DataSet ds = Report(Project(), "mnuLoadsReport");
-		Assert.Equal(new[] { "Ground|Hall|Downlights|300|Incandescent|True|PP1|Circuit 1", "Ground|Office|Fan|100|Motor|False|Unassigned|" },
+		Assert.Equal(new[] { "Floor 1|Room 1|Downlights|300|Incandescent|True|PD404:(01)|Circuit :1", "Floor 1|Room 1|Fan|100|Motor|False|Unassigned|" },
 			ds.Tables["Loads"].Rows.Cast<DataRow>().Select(Row));
 	}
 
 	[Fact]
 	public void PanelReportListsEachPowerPacksCircuitsAndTheirLoads()
 	{
-		DataSet ds = Report(Project(), "mnuPanelReport");
-		Assert.Equal(new[] { "PP1|PD404|1|1|Circuit 1|12|A|Lobby ceiling|Downlights|300", "PP1|PD404|1|2|Circuit 2|14|B|||", "PP2|PD804|2|||||||" },
-			ds.Tables["Panel"].Rows.Cast<DataRow>().Select(Row));
+		DataRow[] rows = Report(Project(), "mnuPanelReport").Tables["Panel"].Select();
+		Assert.Equal(12, rows.Length);
+		Assert.Equal("PD404:(01)|PD404|1|1|Circuit :1|12|A|Lobby ceiling|Downlights|300", Row(rows[0]));
+		Assert.Equal("PD804:(02)_(03)|PD804|2|8|Circuit :8|1|A|||", Row(rows[11]));
+		Assert.Single(rows, r => r["LoadName"] != DBNull.Value);
 	}
 
 	[Fact]
 	public void StationReportShowsEachStationAndItsSwitchesProgramming()
 	{
 		DataSet ds = Report(Project(), "mnuStationReport");
-		Assert.Equal(new[] { "1|PS01|Entrance|PSC-08|Lobby|White|Ivory|FCP04", "2|PS02|Door|PSC-08|Office|Black|White|FCP04", "3|DC03|Desk|DCI16|Desk|||" },
+		Assert.Equal(new[] { "1|FCP04:(01)|Room 1|PSC-08|Lobby|White|Ivory|FCP04", "2|FCP04:(02)|Room 1|PSC-08||||FCP04", "3|DCI16:(03)|Room 1|DCI16||||" },
 			ds.Tables["Stations"].Rows.Cast<DataRow>().Select(Row));
-		Assert.Equal(new[] { "1|1|PS01:1|1|True|True|False|False|0|0|0|0|Downlights", "1|2|PS01:2|2|True|False|False|False|0|0|0|0|Downlights" },
-			ds.Tables["Switches"].Rows.Cast<DataRow>().Select(Row));
+		DataRow[] switches = ds.Tables["Switches"].Select();
+		Assert.Equal(4 + 4 + 16, switches.Length);
+		Assert.Equal("1|1|Sw1:1|0|True|False|False|False|3|9|254|100|Downlights", Row(switches[0]));
+		Assert.Equal("1|2|Sw1:2|0|True|False|False|False|3|9|254|100|Fan", Row(switches[1]));
+		Assert.Equal("3|16|Sw3:16|0|True|False|False|False|3|9|254|100|", Row(switches[23]));
 	}
 
 	[Fact]
@@ -126,8 +139,9 @@ public class ReportTests
 	[Fact]
 	public void AProjectWithNoPowerPacksHasAnEmptyPanelAndUnassignedLoads()
 	{
-		Assert.Empty(Report(Project(false), "mnuPanelReport").Tables["Panel"].Rows);
-		Assert.All(Report(Project(false), "mnuLoadsReport").Tables["Loads"].Rows.Cast<DataRow>(), r => Assert.Equal("Unassigned", r["PowerPackName"]));
-		Assert.Equal(355m, Report(Project(false), "mnu_BillOfMaterials").Tables["GrandTotal"].Rows[0]["GrandTotal"]);
+		frmMenuPpal f = Project(false);
+		Assert.Empty(Report(f, "mnuPanelReport", false).Tables["Panel"].Rows);
+		Assert.All(Report(f, "mnuLoadsReport", false).Tables["Loads"].Select(), r => Assert.Equal("Unassigned", r["PowerPackName"]));
+		Assert.Equal(355m, Report(f, "mnu_BillOfMaterials").Tables["GrandTotal"].Rows[0]["GrandTotal"]);
 	}
 }
