@@ -73,7 +73,7 @@ namespace CALROREX
 				if (complete != null)
 					complete(ds);
 				ReportDocument report = new ReportDocument();
-				report.Load(Path.Combine(Path.Combine(Application.StartupPath, "Reports"), file));
+				report.Load(Path.Combine(Application.StartupPath, "Reports", file));
 				report.SetDataSource(ds);
 				CrystalReportViewer viewer = new CrystalReportViewer();
 				viewer.Dock = DockStyle.Fill;
