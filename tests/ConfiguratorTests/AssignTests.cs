@@ -156,6 +156,15 @@ public class AssignTests
 
       Select(f, Find(Get<TreeView>(f, "tvProject").Nodes, "Lamp"));   // unassigned: nothing related
       Assert.Equal(0, lv.Items.Count);
+
+      Ui.Answer(d => d is frmStationProperties, d => Ui.Press(d, "Add"));   // a switch's loads
+      Select(f, Find(Get<TreeView>(f, "tvProject").Nodes, "Room 1"));
+      Ui.Click(f, "mnu_PSC08");
+      Db(path, "INSERT INTO SwitchLoad (idLoad, idSwitch) VALUES (1, 1)");
+      Select(f, Find(Get<TreeView>(f, "tvProject").Nodes, "Sw1:1"));
+      lv.Items[0].Selected = true;
+      Ui.Call(f, "lvRelations_DoubleClick", lv, EventArgs.Empty);
+      Assert.Equal("Lamp", Get<TreeView>(f, "tvProject").SelectedNode.Text);
       f.Close();
    }
 
