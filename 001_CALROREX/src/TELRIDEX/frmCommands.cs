@@ -605,7 +605,7 @@ namespace CALROREX
 			}
 		}
 
-		private bool GoToCommandMode()
+		internal bool GoToCommandMode()
 		{
 			string s1 = "Sample Dimming Works, Controls division.\r" +
 				"\rPROTOCOL SERIES DIMMING SYSTEMS.\r" +
