@@ -10,9 +10,11 @@ each line ended by a carriage return:
   *GRPS@bb.o*LVRQ*RUNC     the level kept for that output as  L100&  then RAU>
   *CAPB*RUNC               a press of the button STATION:SWITCH (--button) as  $SSS SS  each 3 s, until *CAPE*RUNC
   *MENU                    back to the main menu
+  *DNLD@sss*RUNC           the lines that follow, up to *DNLE*RUNC, are station sss's part of the system file;
+                           kept (in --received DIR as DIR/sss.txt), then DNLD OK and RAU>
   AT...                    OK, as a modem; ATD... CONNECT 9600
 Each line received is printed after "< ".
-Usage: rau.py [--password PASSWORD] [--button STATION:SWITCH] [LINK]
+Usage: rau.py [--password PASSWORD] [--button STATION:SWITCH] [--received DIR] [LINK]
 """
 import argparse, os, select, sys, time, tty
 
@@ -32,8 +34,9 @@ PROMPT = "RAU>\r"
 
 
 class Rau:
-    def __init__(self, password, button):
-        self.password, self.button = password, button
+    def __init__(self, password, button, received):
+        self.password, self.button, self.received = password, button, received
+        self.station, self.part = None, []   # the station being downloaded and its lines
         self.state = "password"
         self.levels = {}          # "box.output" -> level
         self.next_press = None    # time of the next button press while capturing
@@ -66,6 +69,20 @@ class Rau:
 
     def command(self, line):
         group, reply = None, ""
+        if line.startswith("*DNLD@"):
+            self.station, self.part = line[6:].split("*")[0], []
+            return ""
+        if line.startswith("*DNLE"):
+            if self.station is None:
+                return "DNLD ERROR\r" + PROMPT
+            if self.received:
+                with open(os.path.join(self.received, self.station + ".txt"), "w") as f:
+                    f.write("\n".join(self.part) + "\n")
+            self.station = None
+            return "DNLD OK\r" + PROMPT
+        if self.station is not None:
+            self.part.append(line)
+            return ""
         for word in line.split("*")[1:]:
             if word.startswith("GRPS@"):
                 group = word[5:]
@@ -97,6 +114,7 @@ def main():
     args = argparse.ArgumentParser(description="RAU stand-in on a pseudo-terminal")
     args.add_argument("--password", default="PASSWORD")
     args.add_argument("--button", default="1:1", help="STATION:SWITCH pressed while capturing")
+    args.add_argument("--received", help="a folder where each station's downloaded part is kept")
     args.add_argument("link", nargs="?", help="a symbolic link to make to the pseudo-terminal")
     a = args.parse_args()
     master, slave = os.openpty()
@@ -107,7 +125,7 @@ def main():
             os.remove(a.link)
         os.symlink(path, a.link)
     print(path, flush=True)
-    rau = Rau(a.password, tuple(int(n) for n in a.button.split(":")))
+    rau = Rau(a.password, tuple(int(n) for n in a.button.split(":")), a.received)
     received = b""
     while True:
         if select.select([master], [], [], 0.1)[0]:
