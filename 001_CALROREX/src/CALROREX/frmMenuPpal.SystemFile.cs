@@ -19,7 +19,7 @@ namespace CALROREX
 		{
 			StationNode = (myTn)tvact.SelectedNode;
 			COUNT_StationUnassignedLoads.Parameters["idStation"].Value = StationNode.Tag;
-			GenerateSystemFile(COUNT_StationUnassignedLoads, ActualProject + "_" + StationNode.Text, StationNode);
+			GenerateSystemFile(COUNT_StationUnassignedLoads, ActualProject + "_" + StationNode.Tags[0].ToString("000"), StationNode);
 		}
 
 		// Warns of the loads without a circuit that the count finds, asks where to save, and writes the system file
