@@ -12,7 +12,7 @@ namespace CALROREX
 		// The tree gets the context menu of the selected node's kind
 		private void tv_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
 		{
-			if (SkipAfterSelect)
+			if (SkipAfterSelect || e.Node == null)   // Mono raises it without a node after the selected one is removed
 				return;
 			switch (e.Node.ImageIndex) {
 				case (int)TreeImageEnum.Pr:
