@@ -219,22 +219,22 @@ namespace CALROREX
 		#region Consecutive station and box numbers
 		private void GetConsecutiveStationNum()
 		{
-			StationNum_Consecutive = MaxNumber(cmdSelectStationNumbers) + 1;
+			StationNum_Consecutive = MaxNumber(cmdSelectStationNumbers, 1) + 1;
 		}
 
 		private void GetConsecutiveBoxNum()
 		{
-			BoxNum_Consecutive = MaxNumber(cmdSelectBoxNum) + 1;
+			BoxNum_Consecutive = MaxNumber(cmdSelectBoxNum, 2) + 1;
 		}
 
-		// The highest number in any column that the command selects for the open project (0 when none)
-		private int MaxNumber(OleDbCommand cmd)
+		// The highest number in the first columns that the command selects for the open project (0 when none)
+		private int MaxNumber(OleDbCommand cmd, int columns)
 		{
 			int max = 0;
 			cmd.Parameters[0].Value = ActualProject;
 			OleDbDataReader dr = cmd.ExecuteReader();
 			while (dr.Read())
-				for (int i = 0; i < dr.FieldCount; i++)
+				for (int i = 0; i < columns; i++)
 					max = Math.Max(max, dr.GetInt32(i));
 			dr.Close();
 			return max;
