@@ -25,6 +25,7 @@ namespace CALROREX
 			lv_sp_Loads.DragOver += new DragEventHandler(lv_sp_Loads_DragOver);
 			lv_sp_Loads.DragDrop += new DragEventHandler(lv_sp_Loads_DragDrop);
 			lv_sp_Loads.KeyDown += new KeyEventHandler(lv_sp_Loads_KeyDown);
+			mnu_PSC08.Click += new System.EventHandler(mnu_Add_click);
 			CloseProject_Click(sender, e);
 			if (LoadWithArguments)
 				mnuFile_OpenProject_Click(sender, e);
@@ -227,7 +228,7 @@ namespace CALROREX
 			BoxNum_Consecutive = MaxNumber(cmdSelectBoxNum, 2) + 1;
 		}
 
-		// The highest number in the first columns that the command selects for the open project (0 when none)
+		// The highest number in the first 'columns' columns that the command selects for the open project (0 when none)
 		private int MaxNumber(OleDbCommand cmd, int columns)
 		{
 			int max = 0;
@@ -319,10 +320,11 @@ namespace CALROREX
 				case (int)TreeImageEnum.OutpAsig: cmd = cmdSelectOutpData;      break;
 			}
 			lvProp.Items.Add("Name").SubItems.Add(node.Text);
-			if (cmd == null || ActualProject.Length == 0)
+			object key = (node.ImageIndex == (int)TreeImageEnum.Pr) ? (object)node.Text : node.Tag;
+			if (cmd == null || key == null || ActualProject.Length == 0)   // key: none yet while a node is being added
 				return;
 			try {
-				cmd.Parameters[0].Value = (node.ImageIndex == (int)TreeImageEnum.Pr) ? (object)node.Text : node.Tag;
+				cmd.Parameters[0].Value = key;
 				OleDbDataReader dr = cmd.ExecuteReader();
 				if (dr.Read())
 					for (int i = 0; i < dr.FieldCount; i++)
