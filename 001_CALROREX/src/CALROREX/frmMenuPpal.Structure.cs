@@ -203,11 +203,13 @@ namespace CALROREX
 		private void contextFloor_Opening(object sender, System.EventArgs e)
 		{
 			mnuFl_AddRoom.Enabled = mnuFl_Rename.Enabled = mnuFl_Remove.Enabled = ActualProject.Length != 0;
+			mnuPasteRoom.Enabled = CopyRoom != null;
 		}
 
 		private void contextRoom_Opening(object sender, System.EventArgs e)
 		{
 			mnuRm_AddStation.Enabled = mnuRm_AddLoad.Enabled = mnuRm_Rename.Enabled = mnuRm_Remove.Enabled = ActualProject.Length != 0;
+			mnuPasteStation.Enabled = CopyStation != null;
 		}
 	}
 }
