@@ -12,7 +12,7 @@ namespace CALROREX
 		// The tree gets the context menu of the selected node's kind
 		private void tv_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
 		{
-			if (SkipAfterSelect)
+			if (SkipAfterSelect || e.Node == null)   // Mono raises it without a node after the selected one is removed
 				return;
 			switch (e.Node.ImageIndex) {
 				case (int)TreeImageEnum.Pr:
@@ -204,11 +204,13 @@ namespace CALROREX
 		private void contextFloor_Opening(object sender, System.EventArgs e)
 		{
 			mnuFl_AddRoom.Enabled = mnuFl_Rename.Enabled = mnuFl_Remove.Enabled = ActualProject.Length != 0;
+			mnuPasteRoom.Enabled = CopyRoom != null;
 		}
 
 		private void contextRoom_Opening(object sender, System.EventArgs e)
 		{
 			mnuRm_AddStation.Enabled = mnuRm_AddLoad.Enabled = mnuRm_Rename.Enabled = mnuRm_Remove.Enabled = ActualProject.Length != 0;
+			mnuPasteStation.Enabled = CopyStation != null;
 		}
 	}
 }
