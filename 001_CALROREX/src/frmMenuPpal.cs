@@ -320,6 +320,7 @@ using CrystalDecisions.Windows.Forms;
 									cmdUpdateProjectName.Parameters["Original_ProjectName"].Value = NodeName;
 									cmdUpdateProjectName.Parameters["ProjectName"].Value          = e.Label;
 									cmdUpdateProjectName.ExecuteNonQuery();
+									Fill_TreeView_Projects(ActualProject, tvHard);   // the hardware tree's root shows the new name
 									break;
 
 								case (int)WhereIAm.Floor:

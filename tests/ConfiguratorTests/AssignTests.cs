@@ -152,7 +152,8 @@ public class AssignTests
       Assert.Equal("PD216 (PD216) \\ Circuit :2 - Output 2", lv.Items[0].Text);
       lv.Items[0].Selected = true;
       Ui.Call(f, "lvRelations_DoubleClick", lv, EventArgs.Empty);
-      Assert.Same(Circuit(f, 0, 1), Get<TreeView>(f, "tvHard").SelectedNode);
+      Assert.Same(Circuit(f, 0, 1), Get<TreeView>(f, "tvHard").SelectedNode);   // already selected there
+      Assert.Equal("Floor 1 \\ Room 1 \\ Oven (1800W) - Fluorescent", lv.Items[0].Text);
 
       Select(f, Find(Get<TreeView>(f, "tvProject").Nodes, "Lamp"));   // unassigned: nothing related
       Assert.Equal(0, lv.Items.Count);

@@ -86,7 +86,10 @@ namespace CALROREX
 			if (node == null)
 				return;
 			tabControl1.SelectedIndex = toCircuit ? 1 : 0;
-			tvact.SelectedNode = node;
+			if (tvact.SelectedNode == node)   // no AfterSelect for the node already selected
+				tv_AfterSelect(tvact, new TreeViewEventArgs(node));
+			else
+				tvact.SelectedNode = node;
 			tvact.Focus();
 		}
 
