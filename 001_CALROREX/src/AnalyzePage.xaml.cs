@@ -69,7 +69,7 @@ namespace CALROREX
             {
                 _attempt = e.NewValue as Attempt;
                 _sample = _attempt?.ParentSample ?? e.NewValue as Sample;
-                ShowAnalysis(null, null, null, null, null, null);
+                ShowAnalysis(null, null, null, null, null, null, null);
                 SelectionText.Text = _sample == null ? "" : $"{_sample.ProjectName} > {_sample.Name}" + (_attempt == null ? "" : $" > {_attempt.Name}");
                 CommentBox.Text = _sample == null ? "" : DatabaseHelper.GetSampleComment(_sample.ProjectName, _sample.Name) ?? "";
                 if (_attempt == null)
@@ -82,7 +82,7 @@ namespace CALROREX
                         out double[] number, out double[] volume, out double[] rsize, out double[] gammax, out double[] gammay)
                     && intensity != null && rsize != null)
                 {
-                    ShowAnalysis(intensity, number, volume, rsize, gammax, gammay);
+                    ShowAnalysis(ai, intensity, number, volume, rsize, gammax, gammay);
                     return;
                 }
 
@@ -140,7 +140,7 @@ namespace CALROREX
                 DatabaseHelper.UpdateAttemptStatus(project, sample, attempt.Name, "analyze completed");
 
                 if (attempt == _attempt)
-                    ShowAnalysis(result.ResultRilt, result.ResultNum, result.ResultVol, result.rsize, deltaGamma, phi);
+                    ShowAnalysis(result.ResultAI, result.ResultRilt, result.ResultNum, result.ResultVol, result.rsize, deltaGamma, phi);
             }
             catch (Exception ex)
             {
@@ -149,11 +149,12 @@ namespace CALROREX
         }
 
         // Shows an analysis of the selected sample (nothing when the arrays are null)
-        private void ShowAnalysis(double[] intensity, double[] number, double[] volume, double[] rsize, double[] gammax, double[] gammay)
+        private void ShowAnalysis(double[] ai, double[] intensity, double[] number, double[] volume, double[] rsize, double[] gammax, double[] gammay)
         {
             try
             {
                 var record = (_sample == null ? null : DatabaseHelper.LoadSample(_sample.ProjectName, _sample.Name)) ?? new SampleRecord();
+                if (record.AnalysisModel == "Multiple narrow modes") intensity = ai;   // the sample's analysis model
                 IntensityChart.Series = Line(rsize, intensity, record);
                 NumberChart.Series = Line(rsize, number, record);
                 VolumeChart.Series = Line(rsize, volume, record);

@@ -1058,7 +1058,7 @@ namespace CALROREX
                         double[] acf = null;
 
                         int persent_temperature = (int)record.Temperature;
-                        var mat = DatabaseHelper.GetMaterialByName(record.Material);
+                        var mat = DatabaseHelper.GetDispersantByName(record.Dispersant);
                         float refractiveIndex = (float)mat.RefractiveIndex;
                         float tetah = (float)record.MeasAngle;
 
