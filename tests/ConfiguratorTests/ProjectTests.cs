@@ -99,11 +99,8 @@ public class ProjectTests
       Assert.Equal("New", Scalar(renamed, "SELECT ProjectName FROM Project"));
 
       TreeView hard = Ui.Get<TreeView>(f, "tvHard");        // a power pack added afterwards is the renamed project's
-      Ui.Get<TabControl>(f, "tabControl1").SelectedIndex = 1;
       Assert.Equal("New", hard.Nodes[0].Text);
-      hard.SelectedNode = hard.Nodes[0];
-      Ui.Answer(d => d is frmPowerPackProperties, d => Ui.Press(d, "Add"));
-      Ui.Click(f, "mnu_Add_PD404");
+      StructureTests.Menu<frmPowerPackProperties>(f, hard.Nodes[0], "mnu_Add_PD404");
       Assert.Equal("New", Scalar(renamed, "SELECT ProjectName FROM PowerPack"));
       f.Close();
    }

@@ -14,12 +14,6 @@ public class ReportTests
 {
 	const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Static;
 
-	// StructureTests' Menu: clicks the menu item on the node, fills its dialog and presses the button
-	static void Menu<T>(frmMenuPpal f, TreeNode n, string item, Action<T> fill = null, string button = "Add") where T : Form
-	{
-		typeof(StructureTests).GetMethod("Menu", Hidden).MakeGenericMethod(typeof(T)).Invoke(null, new object[] { f, n, item, fill, button });
-	}
-
 	// A project built through the form: Floor 1/Room 1 with stations 1 (label Lobby, White, Ivory) and 2 (PSC-08, face plate FCP04)
 	// and 3 (DCI16), loads Downlights (300 W, dimmable; on switch Sw1:1) and Fan (100 W; on Sw1:2); unless none, power packs PD404
 	// (its circuit 1, breaker 12 A, drives Downlights) and PD804. Assigning loads to switches and circuits is done with the form's
@@ -29,18 +23,18 @@ public class ReportTests
 		object[] room = { null };
 		frmMenuPpal f = (frmMenuPpal)typeof(StructureTests).GetMethod("Build", Hidden).Invoke(null, room);
 		TreeNode rm = (TreeNode)room[0];
-		Menu<frmStationProperties>(f, rm, "menuItem5", d => { d.st_FieldLabel = "Lobby"; d.st_PlateColor = "White"; d.st_ButtonColor = "Ivory"; });
-		Menu<frmStationProperties>(f, rm, "menuItem5");
-		Menu<frmStationProperties>(f, rm, "mnu_DCI16");
-		Menu<frmLoadProp>(f, rm, "mnuRm_AddLoad", d => { d.ld_NameText = "Downlights"; d.ld_PowerText = "300"; d.ld_TypeText = "Incandescent"; d.ld_DimmableChecked = true; });
-		Menu<frmLoadProp>(f, rm, "mnuRm_AddLoad", d => { d.ld_NameText = "Fan"; d.ld_PowerText = "100"; d.ld_TypeText = "Motor"; });
+		StructureTests.Menu<frmStationProperties>(f, rm, "menuItem5", d => { d.st_FieldLabel = "Lobby"; d.st_PlateColor = "White"; d.st_ButtonColor = "Ivory"; });
+		StructureTests.Menu<frmStationProperties>(f, rm, "menuItem5");
+		StructureTests.Menu<frmStationProperties>(f, rm, "mnu_DCI16");
+		StructureTests.Menu<frmLoadProp>(f, rm, "mnuRm_AddLoad", d => { d.ld_NameText = "Downlights"; d.ld_PowerText = "300"; d.ld_TypeText = "Incandescent"; d.ld_DimmableChecked = true; });
+		StructureTests.Menu<frmLoadProp>(f, rm, "mnuRm_AddLoad", d => { d.ld_NameText = "Fan"; d.ld_PowerText = "100"; d.ld_TypeText = "Motor"; });
 		Run(f, "cmdInsertSwitchLoad", 1, 1);
 		Run(f, "cmdInsertSwitchLoad", 2, 2);
 		if (powerPacks) {
 			TreeView hard = Ui.Get<TreeView>(f, "tvHard");
-			Menu<frmPowerPackProperties>(f, hard.Nodes[0], "mnu_Add_PD404");
-			Menu<frmPowerPackProperties>(f, hard.Nodes[0], "mnu_Add_PD804");
-			Menu<frmCircuitProperties>(f, hard.Nodes[0].Nodes[0].Nodes[0], "mnuOut_Properties", d => { d.cp_BreakerNum = 12; d.cp_BreakerPhase = "A"; d.cp_Comment = "Lobby ceiling"; }, "Update");
+			StructureTests.Menu<frmPowerPackProperties>(f, hard.Nodes[0], "mnu_Add_PD404");
+			StructureTests.Menu<frmPowerPackProperties>(f, hard.Nodes[0], "mnu_Add_PD804");
+			StructureTests.Menu<frmCircuitProperties>(f, hard.Nodes[0].Nodes[0].Nodes[0], "mnuOut_Properties", d => { d.cp_BreakerNum = 12; d.cp_BreakerPhase = "A"; d.cp_Comment = "Lobby ceiling"; }, "Update");
 			Run(f, "cmdInsertLoadOutp", 1, 1);
 		}
 		Sql(f, "UPDATE PriceList SET Price = 95 WHERE PartNumber = 'PSC-08'", "UPDATE PriceList SET Price = 12.5 WHERE PartNumber = 'FCP04'",

@@ -28,7 +28,7 @@ public class StructureTests
    }
 
    // Clicks the menu item on the node, answering its dialog: 'fill' sets the fields, then the button is pressed
-   static void Menu<T>(frmMenuPpal f, TreeNode n, string item, Action<T> fill = null, string button = "Add") where T : Form
+   internal static void Menu<T>(frmMenuPpal f, TreeNode n, string item, Action<T> fill = null, string button = "Add") where T : Form
    {
       Select(f, n);
       Ui.Answer(d => d is T, d => { if (fill != null) fill((T)d); Ui.Press(d, button); });

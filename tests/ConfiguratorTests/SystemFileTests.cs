@@ -17,18 +17,11 @@ public class SystemFileTests
       return n;
    }
 
-   static void Menu<T>(frmMenuPpal f, TreeNode n, string item, Action<T> fill = null) where T : Form
-   {
-      Select(f, n);
-      Ui.Answer(d => d is T, d => { if (fill != null) fill((T)d); Ui.Press(d, "Add"); });
-      Ui.Click(f, item);
-   }
-
    static TreeNode Room(frmMenuPpal f) { return C<TreeView>(f, "tvProject").Nodes[0].Nodes[0].Nodes[0]; }
 
    static void AddLoad(frmMenuPpal f, string name)
    {
-      Menu<frmLoadProp>(f, Room(f), "mnuRm_AddLoad", d => { d.ld_NameText = name; d.ld_PowerText = "100"; });
+      StructureTests.Menu<frmLoadProp>(f, Room(f), "mnuRm_AddLoad", d => { d.ld_NameText = name; d.ld_PowerText = "100"; });
    }
 
    // Made through the menus: floor, room, stations 1 and 2 (PS02, switches 1 and 2), a PD804 on boxes 1 and 2, loads L1 to L4
@@ -42,9 +35,9 @@ public class SystemFileTests
       Ui.Click(f, "mnuPr_AddFloor");
       Select(f, tv.Nodes[0].Nodes[0]);
       Ui.Click(f, "mnuFl_AddRoom");
-      Menu<frmStationProperties>(f, Room(f), "mnu_caPs02");
-      Menu<frmStationProperties>(f, Room(f), "mnu_caPs02");
-      Menu<frmPowerPackProperties>(f, hard.Nodes[0], "mnu_Add_PD804");
+      StructureTests.Menu<frmStationProperties>(f, Room(f), "mnu_caPs02");
+      StructureTests.Menu<frmStationProperties>(f, Room(f), "mnu_caPs02");
+      StructureTests.Menu<frmPowerPackProperties>(f, hard.Nodes[0], "mnu_Add_PD804");
       int[] outputs = { 1, 6, 8, 2 };
       for (int i = 1; i <= 4; i++) {
          AddLoad(f, "L" + i);
