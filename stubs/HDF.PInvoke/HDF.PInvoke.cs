@@ -47,6 +47,9 @@ namespace HDF.PInvoke
     {
         [DllImport(H5Lib.Name, EntryPoint = "H5Gcreate2")]
         public static extern long create(long loc_id, string name, long lcpl_id = H5P.DEFAULT, long gcpl_id = H5P.DEFAULT, long gapl_id = H5P.DEFAULT);
+
+        [DllImport(H5Lib.Name, EntryPoint = "H5Gclose")]
+        public static extern int close(long group_id);
     }
 
     public static class H5L

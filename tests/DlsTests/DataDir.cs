@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
 
 namespace DlsTests
 {
@@ -16,5 +19,18 @@ namespace DlsTests
 
         // A name not used before in this run
         public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        // How many of this process's open files are the file given (the links in Linux's /proc/self/fd)
+        public static int OpenHandles(string file)
+        {
+            var target = new byte[4096];
+            return Directory.GetFiles("/proc/self/fd").Count(fd => {
+                int n = readlink(fd, target, target.Length);
+                return n > 0 && Encoding.UTF8.GetString(target, 0, n) == Path.GetFullPath(file);
+            });
+        }
+
+        [DllImport("libc")]
+        private static extern int readlink(string path, byte[] buffer, int size);
     }
 }

@@ -14,6 +14,12 @@ namespace DlsTests
             Assert.True(Hdf5Helper.LoadAttempt(project, "S", "attempt_0", out var s, out var a, out var g, out var z, out var m));
             Assert.Equal(new[] { signal, acf, gamma, size, mu2 }, new[] { s, a, g, z, m });
             Assert.False(Hdf5Helper.LoadAttempt(project, "S", "attempt_1", out s, out a, out g, out z, out m));
+            Assert.Equal(0, DataDir.OpenHandles("calrorex_data.h5"));
+
+            double[] again = { 4, 5, 6, 7 };                       // the same attempt measured again
+            Hdf5Helper.SaveAttempt(project, "S", "attempt_0", again, acf, gamma, size, mu2);
+            Assert.True(Hdf5Helper.LoadAttempt(project, "S", "attempt_0", out s, out a, out g, out z, out m));
+            Assert.Equal(again, s);
 
             double[] ai = { 0.1 }, intensity = { 0.2, 0.8 }, number = { 0.6, 0.4 }, volume = { 0.3, 0.7 }, rsize = { 1e-8, 1e-7 }, gx = { }, gy = { 5, 6 };
             Hdf5Helper.SaveAnalize(project, "S", "attempt_0", ai, intensity, number, volume, rsize, gx, gy);
@@ -21,7 +27,7 @@ namespace DlsTests
             Assert.True(Hdf5Helper.Loadanalize(project, "S", "attempt_0", out var ai2, out var in2, out var nu2, out var vo2, out var rs2, out var gx2, out var gy2));
             Assert.Equal(new[] { ai, intensity, number, volume, rsize, gx, gy }, new[] { ai2, in2, nu2, vo2, rs2, gx2, gy2 });
             Assert.True(Hdf5Helper.LoadAttempt(project, "S", "attempt_0", out s, out a, out g, out z, out m));
-            Assert.Equal(signal, s);
+            Assert.Equal(again, s);
         }
 
         [Fact]

@@ -110,6 +110,7 @@ public static class Hdf5Helper
             ulong[] dims = { (ulong)data.Length };
 
             space = H5S.create_simple(1, dims, null);
+            if (H5L.exists(file, path) > 0) H5L.delete(file, path); // saved again: the new data replaces the old
             dset = H5D.create(file, path, H5T.NATIVE_DOUBLE, space);
             handle = GCHandle.Alloc(data, GCHandleType.Pinned);
             H5D.write(dset, H5T.NATIVE_DOUBLE, H5S.ALL, H5S.ALL, H5P.DEFAULT, handle.AddrOfPinnedObject());
@@ -171,7 +172,7 @@ public static class Hdf5Helper
                 current += "/" + part;
                 if (H5L.exists(file, current) <= 0)
                 {
-                    H5G.create(file, current);
+                    H5G.close(H5G.create(file, current));
                 }
             }
         }
