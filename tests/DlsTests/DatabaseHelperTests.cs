@@ -48,7 +48,11 @@ namespace DlsTests
             Assert.Equal(new[] { "attempt_0", "attempt_1", "attempt_2" }, Statuses(project, "S1").Keys.OrderBy(a => a));
             Assert.All(Statuses(project, "S1").Values, s => Assert.Equal("make sample", s));
 
+            System.GC.Collect();                                           // what the other calls left to the collector is closed
+            System.GC.WaitForPendingFinalizers();
+            int handles = DataDir.OpenHandles("calrorex.db");
             var tree = DatabaseHelper.LoadTree();
+            Assert.True(DataDir.OpenHandles("calrorex.db") <= handles);    // the tree's connections are closed
             var p = tree.Single(x => x.Name == project);
             Assert.Equal("d", p.Description);
             Assert.Equal(new[] { "S1", "S2" }, p.Samples.Select(s => s.SampleName));

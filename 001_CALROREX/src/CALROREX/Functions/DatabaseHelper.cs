@@ -657,11 +657,11 @@ namespace CALROREX
 
             try
             {
-                var conn = new SQLiteConnection(connectionString);
+                using var conn = new SQLiteConnection(connectionString);
                 conn.Open();
                 try
                 {
-                    var cmd = conn.CreateCommand();
+                    using var cmd = conn.CreateCommand();
                     cmd.CommandText = @"
         SELECT DISTINCT project_name, project_desc
         FROM measurements
@@ -669,7 +669,7 @@ namespace CALROREX
 
                     try
                     {
-                        var r = cmd.ExecuteReader();
+                        using var r = cmd.ExecuteReader();
                         while (r.Read())
                         {
                             var pr = new ProjectRecord
@@ -681,9 +681,9 @@ namespace CALROREX
 
                             try
                             {
-                                var conn2 = new SQLiteConnection(connectionString);
+                                using var conn2 = new SQLiteConnection(connectionString);
                                 conn2.Open();
-                                var cmd2 = conn2.CreateCommand();
+                                using var cmd2 = conn2.CreateCommand();
                                 cmd2.CommandText = @"
                     SELECT DISTINCT sample_name
                     FROM measurements
@@ -693,7 +693,7 @@ namespace CALROREX
                     ORDER BY id;";
                                 cmd2.Parameters.AddWithValue("@pn", pr.Name);
 
-                                var r2 = cmd2.ExecuteReader();
+                                using var r2 = cmd2.ExecuteReader();
                                 while (r2.Read())
                                 {
                                     var sr = new SampleRecord
@@ -704,9 +704,9 @@ namespace CALROREX
 
                                     try
                                     {
-                                        var conn3 = new SQLiteConnection(connectionString);
+                                        using var conn3 = new SQLiteConnection(connectionString);
                                         conn3.Open();
-                                        var cmd3 = conn3.CreateCommand();
+                                        using var cmd3 = conn3.CreateCommand();
                                         cmd3.CommandText = @"
                             SELECT DISTINCT attempt_name
                             FROM measurements
@@ -718,7 +718,7 @@ namespace CALROREX
                                         cmd3.Parameters.AddWithValue("@pn", pr.Name);
                                         cmd3.Parameters.AddWithValue("@sn", sr.SampleName);
 
-                                        var r3 = cmd3.ExecuteReader();
+                                        using var r3 = cmd3.ExecuteReader();
                                         while (r3.Read())
                                         {
                                             sr.Attempts.Add(r3.GetString(0));
