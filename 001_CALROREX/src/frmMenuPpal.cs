@@ -299,7 +299,10 @@ using CrystalDecisions.Windows.Forms;
 									catch (System.Exception exCopy) {
 										ShowError("Error editing a Label", exCopy);
 										ActualProject = OriginalDb;
-										return;
+										this.Text = "Project: " + ActualProject;
+										e.CancelEdit = true;
+										// reconnect to the file as it was
+										newProjectPath = ProjectPath;
 									}
 
 									// 2b)Seting the new path
@@ -318,7 +321,7 @@ using CrystalDecisions.Windows.Forms;
 									Binding_Connection();
 										
 									cmdUpdateProjectName.Parameters["Original_ProjectName"].Value = NodeName;
-									cmdUpdateProjectName.Parameters["ProjectName"].Value          = e.Label;
+									cmdUpdateProjectName.Parameters["ProjectName"].Value          = ActualProject;
 									cmdUpdateProjectName.ExecuteNonQuery();
 									Fill_TreeView_Projects(ActualProject, tvHard);   // the hardware tree's root shows the new name
 									break;

@@ -65,6 +65,18 @@ public class ProjectTests
       Assert.True(File.Exists(Path.Combine(dir, "Copy.calrorex")));
       Assert.Equal(Path.Combine(dir, "Copy.calrorex"), f.ProjectPath);
 
+      Ui.AnswerMessageBox("OK");                             // a name already taken is refused, the project stays open
+      Ui.AnswerFileDialog(Ui.Get<SaveFileDialog>(f, "saveFile"), Path.Combine(dir, "Office"));
+      Ui.Click(f, "mnuFile_SaveAs");
+      Assert.Contains("already a project", Ui.Said);
+      Assert.Equal(Path.Combine(dir, "Copy.calrorex"), f.ProjectPath);
+      Assert.Equal("Office", Tree(f).Nodes[0].Text);
+
+      OpenFileDialog open = Ui.Get<OpenFileDialog>(f, "opnFile");  // Ctrl+O on an open project, cancelled: it stays connected
+      Ui.Answer(d => d.Controls.Contains(Ui.Get<ComboBox>(open, "fileNameComboBox")), d => Ui.Press(d, "Cancel"));
+      Ui.Click(f, "mnuFile_OpenProject");
+      Assert.Equal(System.Data.ConnectionState.Open, Ui.Get<System.Data.Common.DbConnection>(f, "oleDbConnection1").State);
+
       Ui.Click(f, "mnuFile_CloseProject");                   // C5
       Assert.Equal("", f.ActualProject);
       Assert.Equal(0, Tree(f).Nodes.Count);
@@ -90,6 +102,14 @@ public class ProjectTests
       Ui.Call(f, "tv_AfterLabelEdit", Tree(f), new NodeLabelEditEventArgs(root, "Taken"));
       Assert.Contains("exist", Ui.Said);
       Assert.True(File.Exists(Path.Combine(dir, "Old.calrorex")));
+
+      Ui.Call(f, "mnu_Rename_Click", f, System.EventArgs.Empty);
+      Ui.AnswerMessageBox("OK");                             // a name the file can't take: the edit is cancelled, the project stays open
+      NodeLabelEditEventArgs slash = new NodeLabelEditEventArgs(root, "A/B");
+      Ui.Call(f, "tv_AfterLabelEdit", Tree(f), slash);
+      Assert.True(slash.CancelEdit);
+      Assert.Equal(("Old", "Project: Old", Path.Combine(dir, "Old.calrorex")), (f.ActualProject, f.Text, f.ProjectPath));
+      Assert.Equal(System.Data.ConnectionState.Open, Ui.Get<System.Data.Common.DbConnection>(f, "oleDbConnection1").State);
 
       Ui.Call(f, "mnu_Rename_Click", f, System.EventArgs.Empty);
       Ui.Call(f, "tv_AfterLabelEdit", Tree(f), new NodeLabelEditEventArgs(root, "New"));

@@ -19,12 +19,7 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
       try
       {
          this.Cursor = Cursors.WaitCursor;
-         //Open the project
-         this.oleDbConnection1.Dispose();
-         if ( this.ProjectPath.Length != 0 )
-            Reset_Connection( ProjectPath );
-         this.oleDbConnection1 = new OleDbConnection();
-         Binding_Connection();
+         string source = this.ProjectPath;
 
          if ( !this.LoadWithArguments )
          {
@@ -52,6 +47,13 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
             this.ProjectPath = opnFile.FileName;
          }
          
+         //Open the project
+         this.oleDbConnection1.Dispose();
+         if ( source.Length != 0 )
+            Reset_Connection( source );
+         this.oleDbConnection1 = new OleDbConnection();
+         Binding_Connection();
+
          this.Cursor = Cursors.WaitCursor;
          
          //Open the Database with the provider and path
@@ -179,6 +181,17 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
          //Get the name of the project
          int i = target.LastIndexOf( "\\" );
          name = target.Substring( i + 1 );
+         //If a project with that name already exists
+         if ( File.Exists( target + ".calrorex" ) )
+         {
+            MessageBox.Show(
+               "There is already a project named " + Path.GetFileName( target ) + ". \n" +
+               "Choose another name",
+               "Warning",
+               MessageBoxButtons.OK,
+               MessageBoxIcon.Asterisk );
+            return;
+         }
          //Close the project
          CloseProject_Click( sender, e );
 
