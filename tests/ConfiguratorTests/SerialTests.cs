@@ -202,18 +202,28 @@ public class SerialTests
    }
 
    [Fact]
-   public void CommandsAddressTheBoxInTwoDigitsAndAPD804sOutputs5To8OnItsSecondBox()
+   public void CommandsAddressTheBoxInTwoDigitsAndAPD804sOutputs5To8OnItsSecondBoxAndACaptureEndsWithNoNodeSelected()
    {
       using (Device rau = new Device("RAU")) {
          frmMenuPpal f = Project();
          string spots = "";
+         Exception endCapture = null;
          Commands(f, null, c => {
+            Timer end = new Timer { Interval = 1500, Enabled = true };  // a capture with no node selected, past a press of a button not in the project
+            end.Tick += delegate {
+               end.Dispose();
+               try { Ui.Call(c, "cmdEndCapture_Click", null, EventArgs.Empty); } catch (Exception e) { endCapture = e; }
+            };
+            Ui.Get<TreeView>(c, "tvCommands").SelectedNode = null;
+            Ui.Call(c, "cmdCapture_Click", null, EventArgs.Empty);
             Select(c, "Wall");
             Ui.Call(c, "cmdOn_Click", null, EventArgs.Empty);
             Select(c, "Spots");
             spots = Level(c);
             Ui.Call(c, "cmdExit_Click", null, EventArgs.Empty);
          });
+         Assert.Null(endCapture);
+         Assert.True(rau.Got("*CAPE*RUNC"));
          Assert.True(rau.Got("*GRPS@04.2*LVON*RUNC"));
          Assert.True(rau.Got("*GRPS@03.2*LVRQ*RUNC"));
          Assert.Equal("000", spots);

@@ -998,7 +998,7 @@ namespace CALROREX
 			cmdExit.Enabled = true;
 			cmdCapture.Enabled = true;
 			cmdEndCapture.Enabled = false;
-			if (tvCommands.SelectedNode.ImageIndex == 9) EnableLoadsButtons();
+			if (tvCommands.SelectedNode != null && tvCommands.SelectedNode.ImageIndex == 9) EnableLoadsButtons();
 			string command = "*CAPE*RUNC";
 			
 			try
