@@ -348,13 +348,13 @@ namespace CALROREX
 
                 AddSampleWindow win = new AddSampleWindow(proj.Name);
 
-                int durationrate;
-                if (win.SampleRate2 == "سریع") durationrate = 50;
-                else  if (win.SampleRate2 == "متوسط") durationrate = 150;
-                else durationrate = 150000;
-
                 if (win.ShowDialog() == true)
                 {
+                    int durationrate;
+                    if (win.SampleRate2 == "سریع") durationrate = 50;
+                    else  if (win.SampleRate2 == "متوسط") durationrate = 150;
+                    else durationrate = 150000;
+
                     try
                     {
                         DatabaseHelper.InsertSample(new SampleRecord
@@ -469,11 +469,6 @@ namespace CALROREX
 
                 var win = new AddSampleWindow(sample.ProjectName);
 
-                int durationrate;
-                if (win.SampleRate2 == "سریع") durationrate = 50;
-                else if (win.SampleRate2 == "متوسط") durationrate = 150;
-                else durationrate = 150000;
-
                 try
                 {
                     win.LoadExisting(productionRecord);
@@ -485,6 +480,11 @@ namespace CALROREX
 
                 if (win.ShowDialog() == true)
                 {
+                    int durationrate;
+                    if (win.SampleRate2 == "سریع") durationrate = 50;
+                    else if (win.SampleRate2 == "متوسط") durationrate = 150;
+                    else durationrate = 150000;
+
                     try
                     {
                         DatabaseHelper.UpdateSample(new SampleRecord
@@ -1030,7 +1030,7 @@ namespace CALROREX
 
                         string attemptName = $"attempt_{attempt}";
 
-                        float lasarBW = 632.8e-9f;
+                        float lasarBW = record.leaser_beam != 0 ? (float)record.leaser_beam : 632.8e-9f;
                         record.leaser_beam = lasarBW;
                         DatabaseHelper.UpdateSample(record);
 
@@ -1385,6 +1385,7 @@ namespace CALROREX
                     catch (Exception e)
                     {
                         Logger.Error($"DAQ initialization error: {e.Message}");
+                        _stopRequested = true;   // no signal: the measurement ends without saving an attempt
                     }
                 });
 
