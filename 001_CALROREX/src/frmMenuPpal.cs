@@ -323,7 +323,7 @@ using CrystalDecisions.Windows.Forms;
 									cmdUpdateProjectName.Parameters["Original_ProjectName"].Value = NodeName;
 									cmdUpdateProjectName.Parameters["ProjectName"].Value          = ActualProject;
 									cmdUpdateProjectName.ExecuteNonQuery();
-									Fill_TreeView_Projects(ActualProject, tvHard);   // the hardware tree's root shows the new name
+									Fill_TreeView_Projects(ActualProject, tvHard);   // the hardware tree's root shows the project's name
 									break;
 
 								case (int)WhereIAm.Floor:
