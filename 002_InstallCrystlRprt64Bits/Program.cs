@@ -10,7 +10,7 @@ namespace InstallCrystlRprt64Bits
             if (IntPtr.Size == 8)
             {
                 string path = AppDomain.CurrentDomain.BaseDirectory;
-                System.Diagnostics.Process.Start(@path + "\\CRRedist2008_x64.msi");
+                System.Diagnostics.Process.Start(path + "\\CRRedist2008_x64.msi");
 
             }
 
