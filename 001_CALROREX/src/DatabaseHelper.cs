@@ -530,8 +530,7 @@ namespace CALROREX
                     cmd.Parameters.AddWithValue("@dt", DateTime.Now.ToString("yyyy-MM-dd"));
                     cmd.Parameters.AddWithValue("@tm", DateTime.Now.ToString("HH:mm:ss"));
 
-                    object result = cmd.ExecuteScalar();
-                    return (long)result;
+                    return (long)cmd.ExecuteScalar();
                 }
                 catch (Exception ex)
                 {
