@@ -699,8 +699,8 @@ namespace CALROREX
 
                 Cell = CellCombo.SelectedItem?.ToString();
 
-                Material = (MaterialCombo.SelectedItem as MaterialModel)?.Name?.ToString() ?? "";
-                Dispersant = (DispersantCombo.SelectedItem as DispersantModel)?.Name?.ToString() ?? "";
+                Material = (MaterialCombo.SelectedItem as MaterialModel)?.Name ?? "";
+                Dispersant = (DispersantCombo.SelectedItem as DispersantModel)?.Name ?? "";
 
                 if (Material == "")
                 {
