@@ -23,7 +23,6 @@ namespace CALROREX
         private bool _stopRequested = false;
         private double _progress = 0;
 
-        #region part1
         public ObservableCollection<Project> Projects { get; set; }
 
         public SeriesCollection RawSignalSeries { get; set; }
@@ -736,9 +735,7 @@ namespace CALROREX
                 Logger.Error($"Error in PlotFullautocor: {e.Message}");
             }
         }
-        #endregion
 
-        #region part2
         private async Task RunMeasurement(string project, string sample, SampleRecord record)
         {
             try
@@ -1443,6 +1440,5 @@ namespace CALROREX
                 Logger.Error($"Error in GenerateCharts: {e.Message}");
             }
         }
-        #endregion
     }
 }
