@@ -229,9 +229,9 @@ namespace CALROREX
                 if (e.NewValue is Attempt attempt)
                 {
                     if (Hdf5Helper.LoadAttempt(attempt.ParentSample.ProjectName, attempt.ParentSample.Name,
-                        attempt.Name, out double[] rawSignal, out double[] ACF, out double[] sizepartical, out double[] sizepart, out double[] mu2_list))
+                        attempt.Name, out double[] rawSignal, out double[] ACF, out double[] gamma_partical, out double[] sizepart, out double[] mu2_list))
                     {
-                        Nowgamma.Text = Math.Round(sizepartical[sizepartical.Length - 1], 2).ToString();
+                        Nowgamma.Text = Math.Round(gamma_partical[gamma_partical.Length - 1], 2).ToString();
                         nowsize.Text = Math.Round(sizepart[sizepart.Length - 1], 2).ToString() + " nm";
 
                         double meansizeva = sizepart.Sum() / sizepart.Count();
