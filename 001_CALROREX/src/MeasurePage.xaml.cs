@@ -349,10 +349,10 @@ namespace CALROREX
 
                 if (win.ShowDialog() == true)
                 {
-                    int durationrate;
-                    if (win.SampleRate2 == "سریع") durationrate = 50;
-                    else  if (win.SampleRate2 == "متوسط") durationrate = 150;
-                    else durationrate = 150000;
+                    int sampleRate;
+                    if (win.SampleRate2 == "سریع") sampleRate = 50;
+                    else  if (win.SampleRate2 == "متوسط") sampleRate = 150;
+                    else sampleRate = 150000;
 
                     try
                     {
@@ -376,7 +376,7 @@ namespace CALROREX
                             MaxDisplayLimit = win.MaxDisplayLimit,
                             MinCheckSpace = win.MinCheckSpace,
                             MaxCheckSpace = win.MaxCheckSpace,
-                            SampleRate = durationrate,
+                            SampleRate = sampleRate,
                             PeaksN = win.PeaksN,
                             SampleRef = win.SampleRef,
                             leaser_beam = win.Laser_beam * Math.Pow(10, -9),
@@ -479,10 +479,10 @@ namespace CALROREX
 
                 if (win.ShowDialog() == true)
                 {
-                    int durationrate;
-                    if (win.SampleRate2 == "سریع") durationrate = 50;
-                    else if (win.SampleRate2 == "متوسط") durationrate = 150;
-                    else durationrate = 150000;
+                    int sampleRate;
+                    if (win.SampleRate2 == "سریع") sampleRate = 50;
+                    else if (win.SampleRate2 == "متوسط") sampleRate = 150;
+                    else sampleRate = 150000;
 
                     try
                     {
@@ -506,7 +506,7 @@ namespace CALROREX
                             MaxDisplayLimit = win.MaxDisplayLimit,
                             MinCheckSpace = win.MinCheckSpace,
                             MaxCheckSpace = win.MaxCheckSpace,
-                            SampleRate = durationrate,
+                            SampleRate = sampleRate,
                             PeaksN = win.PeaksN,
                             PeaksV = win.PeaksV,
                             leaser_beam = win.Laser_beam * Math.Pow(10, -9),
