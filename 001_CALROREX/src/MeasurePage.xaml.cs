@@ -448,18 +448,18 @@ namespace CALROREX
                 Sample sample = (sender as Button)?.Tag as Sample;
                 if (sample == null) return;
 
-                SampleRecord productionRecord = null;
+                SampleRecord record = null;
                 try
                 {
-                    productionRecord = DatabaseHelper.LoadSample(sample.ProjectName, sample.Name);
+                    record = DatabaseHelper.LoadSample(sample.ProjectName, sample.Name);
                 }
                 catch (Exception ex)
                 {
                     Logger.Error($"Error loading sample from database: {ex.Message}");
                 }
 
-                if (productionRecord == null) return;
-                if (productionRecord.status != "make sample")
+                if (record == null) return;
+                if (record.status != "make sample")
                 {
                     MessageBox.Show("You cannot change the information of this sample because it is receiving a signal.",
                         "", MessageBoxButton.OK, MessageBoxImage.Information);
@@ -470,7 +470,7 @@ namespace CALROREX
 
                 try
                 {
-                    win.LoadExisting(productionRecord);
+                    win.LoadExisting(record);
                 }
                 catch (Exception ex)
                 {
@@ -489,7 +489,7 @@ namespace CALROREX
                         DatabaseHelper.UpdateSample(new SampleRecord
                         {
                             ProjectName = sample.ProjectName,
-                            ProjectDesc = productionRecord.ProjectDesc,
+                            ProjectDesc = record.ProjectDesc,
                             SampleName = win.SampleName,
                             Parameter = win.Parameter,
                             NumMeasurements = win.NumMeasurements,
