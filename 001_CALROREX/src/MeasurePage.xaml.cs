@@ -851,7 +851,7 @@ namespace CALROREX
 
                         try
                         {
-                            AppendSignal(currentWindow.Select(x => (double)x).ToArray());
+                            AppendSignal(currentWindow);
                         }
                         catch (Exception e)
                         {
@@ -920,8 +920,8 @@ namespace CALROREX
 
                         try
                         {
-                            Appendcorrolation(acf.Select(x => (double)x).ToArray());
-                            AppendSize(size_partical.Select(x => (double)x).ToArray());
+                            Appendcorrolation(acf.ToArray());
+                            AppendSize(size_partical.ToArray());
                         }
                         catch (Exception e)
                         {
