@@ -1055,8 +1055,7 @@ namespace CALROREX
                         double[] acf = null;
 
                         int persent_temperature = (int)record.Temperature;
-                        var mat = DatabaseHelper.GetDispersantByName(record.Dispersant);
-                        float refractiveIndex = (float)mat.RefractiveIndex;
+                        float refractiveIndex = (float)DatabaseHelper.GetDispersantByName(record.Dispersant).RefractiveIndex;
                         float tetah = (float)record.MeasAngle;
 
                         int secondsCollected = 0;
