@@ -173,12 +173,9 @@ public static class PythonService
                     dynamic pyResult = pythonModule.gamma_plot(pyMu2, pyGamma);
 
                     // 'pyResult' is expected to be a tuple of two Python objects
-                    dynamic arrDelta = pyResult[0].As<double[]>();
-                    dynamic arrPhi = pyResult[1].As<double[]>();
-
                     // Convert back to .NET double[]
-                    double[] dg = (double[])arrDelta;
-                    double[] fi = (double[])arrPhi;
+                    double[] dg = pyResult[0].As<double[]>();
+                    double[] fi = pyResult[1].As<double[]>();
                     return (dg, fi);
                 }
 
