@@ -352,10 +352,9 @@ public static class PythonService
                     {
                         npRspace = np.array(Rspace);
                     }
-                    var npPeaks = peaks;
 
                     // 2. Call Python function process()
-                    var result = analizemadule.process(npSi, SR_in, RI_solute, RI_solvent, temp, lamda, theta_deg, npRspace, npPeaks);
+                    var result = analizemadule.process(npSi, SR_in, RI_solute, RI_solvent, temp, lamda, theta_deg, npRspace, peaks);
                     // 3. Convert Python return to C# types
 
                     var r = new AnalizeResult();
