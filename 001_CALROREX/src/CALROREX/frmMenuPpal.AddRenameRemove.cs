@@ -447,8 +447,6 @@ using CrystalDecisions.Windows.Forms;
 			SbarR("Ready");
 		}
 		private void tv_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e) {
-			myTn tn = (myTn)tvact.SelectedNode;
-			
 			if (e.KeyCode == Keys.Delete)
 				if (tvact.Nodes.Count > 0) {
 					switch (tvact.SelectedNode.ImageIndex) {
