@@ -663,7 +663,7 @@ using CrystalDecisions.Windows.Forms;
 
 		//Closing the connection to the DB
 		private bool Reset_Connection(string project) {
-			bool isopen  = true;
+			bool closed  = true;
 			string ldb = project.Replace(".calrorex", ".ldb");
 			long counter   = 0;
 			
@@ -680,12 +680,12 @@ using CrystalDecisions.Windows.Forms;
 				System.Windows.Forms.Application.DoEvents();
 				
 				if (counter >= 500) {
-					isopen = false;
+					closed = false;
 					break;
 				}
 			}
 			this.Cursor = Cursors.Arrow;
-			return isopen;
+			return closed;
 		}
 		private void Binding_Connection() {
 
