@@ -499,7 +499,7 @@ using CrystalDecisions.Windows.Forms;
 
 		private void RemoveObject(System.Data.OleDb.OleDbDataAdapter da , string key , bool Project , string s) {
 			System.Data.OleDb.OleDbDataReader drRemove =null;
-			string nameOfPowerpack = "";
+			string partNumberOfPowerpack = "";
 
 			try {
 				SbarR("Removing a " + s);
@@ -516,11 +516,11 @@ using CrystalDecisions.Windows.Forms;
 				//		
 				if (s == "PowerPack") {
 
-					// 0) get the PowerPack name
+					// 0) get the PowerPack part number
 					cmdSelectPowerPackData.Parameters ["idPowerPack"].Value = tvact.SelectedNode.Tag;
 					drRemove = cmdSelectPowerPackData.ExecuteReader();
 					drRemove.Read();
-					nameOfPowerpack = drRemove.GetString(6); 
+					partNumberOfPowerpack = drRemove.GetString(6); 
 					drRemove.Close();
 
 
@@ -639,7 +639,7 @@ using CrystalDecisions.Windows.Forms;
 					case "PowerPack":
 						BoxNum_Consecutive--;
 						// if is a PD804, delete two boxnumber, because it allocates 2
-						if (nameOfPowerpack == "PD804") 
+						if (partNumberOfPowerpack == "PD804") 
 							BoxNum_Consecutive--;
 						break;
 
