@@ -497,14 +497,14 @@ using CrystalDecisions.Windows.Forms;
 		}
 
 
-		private void RemoveObject(System.Data.OleDb.OleDbDataAdapter da , string key , bool Project , string s) {
+		private void RemoveObject(System.Data.OleDb.OleDbDataAdapter da , string key , bool Project , string objectType) {
 			System.Data.OleDb.OleDbDataReader drRemove =null;
 			string partNumberOfPowerpack = "";
 
 			try {
-				SbarR("Removing a " + s);
+				SbarR("Removing a " + objectType);
 			
-				if (MessageBox.Show("Are you sure you want to remove a " + s + "?", "Warning" , MessageBoxButtons.OKCancel , MessageBoxIcon.Question) == DialogResult.Cancel) {
+				if (MessageBox.Show("Are you sure you want to remove a " + objectType + "?", "Warning" , MessageBoxButtons.OKCancel , MessageBoxIcon.Question) == DialogResult.Cancel) {
 					SbarR("Removing cancelled");
 					return;
 				}
@@ -514,7 +514,7 @@ using CrystalDecisions.Windows.Forms;
 				//  2) remove the powerpack
 				//  3) update assigned property in the loads
 				//		
-				if (s == "PowerPack") {
+				if (objectType == "PowerPack") {
 
 					// 0) get the PowerPack part number
 					cmdSelectPowerPackData.Parameters ["idPowerPack"].Value = tvact.SelectedNode.Tag;
@@ -540,7 +540,7 @@ using CrystalDecisions.Windows.Forms;
 						cmdUpdateAssignedLoad.ExecuteNonQuery();
 					}
 				}
-				else if (s == "Load") {
+				else if (objectType == "Load") {
 					// select the associated load to free the output
 					cmdSelectOutpFromLoad.Parameters["idload"].Value = tvact.SelectedNode.Tag;
 					object idOut = cmdSelectOutpFromLoad.ExecuteScalar();
@@ -551,7 +551,7 @@ using CrystalDecisions.Windows.Forms;
 						cmdUpdateAssignedOutp.ExecuteNonQuery();
 					}
 				}
-				else if (s == "Room") {
+				else if (objectType == "Room") {
 				
 					foreach (myTn nodeLoad in tvact.SelectedNode.Nodes) {
 
@@ -569,7 +569,7 @@ using CrystalDecisions.Windows.Forms;
 					
 					}
 				}
-				else if (s == "Floor") {
+				else if (objectType == "Floor") {
 
 					foreach (myTn nodeLdRoom in tvact.SelectedNode.Nodes) {
 						foreach (myTn nodeLoad in nodeLdRoom.Nodes) {
@@ -587,7 +587,7 @@ using CrystalDecisions.Windows.Forms;
 						}	
 					}
 				}
-				else if (s == "Project") {
+				else if (objectType == "Project") {
 
 					// close the connection to the project
 					oleDbConnection1.Close();
@@ -632,7 +632,7 @@ using CrystalDecisions.Windows.Forms;
 				FillUnasignedLoadTree(tvLoads);                 // what it held is free again
 				Fill_TreeView_Projects(ActualProject, tvHard);
 
-				switch(s) {
+				switch(objectType) {
 					case "Station":
 						StationNum_Consecutive--;
 						break;
@@ -647,7 +647,7 @@ using CrystalDecisions.Windows.Forms;
 			
 			}
 			catch (System.Exception ex) {
-				ShowError("Error removing a " + s, ex);
+				ShowError("Error removing a " + objectType, ex);
 			}
 			finally {
 				if (drRemove != null && !drRemove.IsClosed)
