@@ -607,13 +607,13 @@ namespace CALROREX
 
 		internal bool GoToCommandMode()
 		{
-			string s1 = "Sample Dimming Works, Controls division.\r" +
+			string banner = "Sample Dimming Works, Controls division.\r" +
 				"\rPROTOCOL SERIES DIMMING SYSTEMS.\r" +
 				"BY X. Y. Z.\r" +
 				"\rREMOTE ACCESS UNIT READY.\r" +
 				"\rTYPE Password & HIT [ENTER]: \r";
 
-			string s2 = "********* MAIN MENU **********\r" +
+			string mainMenu = "********* MAIN MENU **********\r" +
 				"[1]    Host RAU Menu.\r" +
 				"[2]    Station Module Menu.\r" +
 				"[3]    Dimmer Module Menu.\r" +
@@ -623,7 +623,7 @@ namespace CALROREX
 				"[10]   LOG OFF.\r" +
 				"\rTYPE CHOICE & HIT [ENTER]: \r";
 
-			string s3 = "********* HOST RAU MENU **********\r" +
+			string hostMenu = "********* HOST RAU MENU **********\r" +
 				"[1]    Modify Site Password.\r" +
 				"[2]    View Current System Configuration.\r" +
 				"[3]    Modify Current System Configuration.\r" +
@@ -637,7 +637,7 @@ namespace CALROREX
 				"[11]   Exit To Main Menu.\r" +
 				"\rTYPE CHOICE & HIT [ENTER]: \r";
 
-			string s4 = "RAU>\r";
+			string prompt = "RAU>\r";
 			try
 			{
 				int port = Convert.ToInt32(frmMenuPpal.PortNumber.Substring(3, frmMenuPpal.PortNumber.Length-3));
@@ -648,7 +648,7 @@ namespace CALROREX
 					rs.ClearInputBuffer();
 					frmMenuPpal.frm.SbarR("Sending Enter to RAU");
 					rs.Write (System.Text.Encoding.ASCII.GetBytes("\r"));
-					if (!ReceivedOK(s1))
+					if (!ReceivedOK(banner))
 					{
 						MessageBox.Show("Incorrect Response in Step 1. Reset the RAU and try again.", 
 							"Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -659,7 +659,7 @@ namespace CALROREX
 
 					frmMenuPpal.frm.SbarR("Sending Password to RAU");
 					rs.Write (System.Text.Encoding.ASCII.GetBytes(frmMenuPpal.Passw + "\r"));
-					if (!ReceivedOK(s2))
+					if (!ReceivedOK(mainMenu))
 					{
 						MessageBox.Show("Incorrect Response in Step 2. Reset the RAU and try again.", 
 							"Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -670,7 +670,7 @@ namespace CALROREX
 					rs.ClearInputBuffer();
 					frmMenuPpal.frm.SbarR("Sending 1 For indicate Host RAU Menu.");
 					rs.Write (System.Text.Encoding.ASCII.GetBytes("1\r"));
-					if (!ReceivedOK(s3))
+					if (!ReceivedOK(hostMenu))
 					{
 						MessageBox.Show("Incorrect Response in Step 3. Reset the RAU and try again.", 
 							"Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -682,7 +682,7 @@ namespace CALROREX
 					frmMenuPpal.frm.SbarR("Sending 10 For indicate Go to Command Mode.");
 					System.Threading.Thread.Sleep(400);
 					rs.Write (System.Text.Encoding.ASCII.GetBytes("10\r"));
-					if (!ReceivedOK(s4))
+					if (!ReceivedOK(prompt))
 					{
 						MessageBox.Show("Incorrect Response in Step 4. Reset the RAU and try again.", 
 							"Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -735,7 +735,7 @@ namespace CALROREX
 
 		private void cmdOn_Click(object sender, System.EventArgs e)
 		{
-			string s2 = "RAU>\r";
+			string prompt = "RAU>\r";
 			string command = "";
 			try
 			{
@@ -752,7 +752,7 @@ namespace CALROREX
 					rs.ClearInputBuffer();
 					frmMenuPpal.frm.SbarR("Sending ON Command to RAU ( " + command);
 					rs.Write (System.Text.Encoding.ASCII.GetBytes(command + "\r"));
-					if (!ReceivedOK(s2))
+					if (!ReceivedOK(prompt))
 					{
 						rs.Close();
 					}
@@ -778,7 +778,7 @@ namespace CALROREX
 
 		private void cmdOFF_Click(object sender, System.EventArgs e)
 		{
-			string s2 = "RAU>\r";
+			string prompt = "RAU>\r";
 			string command = "";
 			try
 			{
@@ -795,7 +795,7 @@ namespace CALROREX
 					rs.ClearInputBuffer();
 					frmMenuPpal.frm.SbarR("Sending OFF Command to RAU ( " + command);
 					rs.Write (System.Text.Encoding.ASCII.GetBytes(command + "\r"));
-					if (!ReceivedOK(s2))
+					if (!ReceivedOK(prompt))
 					{
 						rs.Close();
 					}
