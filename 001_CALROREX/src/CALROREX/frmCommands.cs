@@ -477,21 +477,21 @@ namespace CALROREX
 						cmdSelectStation.Parameters["idRoom"].Value = (int)roomNode.Tag;
 						dr = cmdSelectStation.ExecuteReader();
 
-						int uplimit = 0;
+						int number = 0;
 						while (dr.Read()) 
 						{
 							idparent = dr.GetInt32(0);
 							name = dr.GetString(1);
-							uplimit = dr.GetInt32(2);
-							roomNode.Nodes.Add(new myTn(name,0,3,3,uplimit));
+							number = dr.GetInt32(2);
+							roomNode.Nodes.Add(new myTn(name,0,3,3,number));
 							roomNode.Nodes[i++].Tag = idparent;
 						}
 						dr.Close();	
 
-						int nominalpower = 0;
-						int manuallevel = 0;
+						int box1 = 0;
+						int box2 = 0;
 						int tmplevel = 0;
-						int tmpnominalpower = 0;
+						int box = 0;
 
 
 						cmdSelectLoads.Parameters["idRoom"].Value = (int)roomNode.Tag;
@@ -500,19 +500,19 @@ namespace CALROREX
 						{
 							name = dr.GetString(0);
 							idparent = dr.GetInt32(1);
-							uplimit = dr.GetInt32(2);
-							nominalpower = dr.GetInt32(3);
-							manuallevel = dr.GetInt32(4);
+							number = dr.GetInt32(2);
+							box1 = dr.GetInt32(3);
+							box2 = dr.GetInt32(4);
 							bool Assigned= dr.GetBoolean(5);
-							if (uplimit > 4) 
+							if (number > 4) 
 							{
-								uplimit =  uplimit - 4;
-								tmpnominalpower = manuallevel;
+								number =  number - 4;
+								box = box2;
 							}
-							else tmpnominalpower = nominalpower;
+							else box = box1;
 
 							if (Assigned)
-								roomNode.Nodes.Add(new myTn(name,0,9,9,tmpnominalpower, uplimit));
+								roomNode.Nodes.Add(new myTn(name,0,9,9,box, number));
 							else roomNode.Nodes.Add(new myTn(name,0,6,6));
 
 							roomNode.Nodes[i++].Tag = idparent;
@@ -523,23 +523,23 @@ namespace CALROREX
 					}
 				}				
 
-				foreach (myTn roomNode in tvCommands.Nodes) 
-					foreach (myTn floorNode in roomNode.Nodes) 
-						foreach (myTn stationNode in floorNode.Nodes) 
+				foreach (myTn floorNode in tvCommands.Nodes) 
+					foreach (myTn roomNode in floorNode.Nodes) 
+						foreach (myTn stationNode in roomNode.Nodes) 
 							if (stationNode.ImageIndex == 3)
 							{
 						
 								cmdSelectSwitchs.Parameters["idStation"].Value = (int)stationNode.Tag;
 								dr = cmdSelectSwitchs.ExecuteReader();
 				
-								int uplimit = 0;
+								int number = 0;
 
 								while (dr.Read()) 
 								{
 									idparent = dr.GetInt32(0);
 									name = dr.GetString(1);
-									uplimit = dr.GetInt32(2);
-									stationNode.Nodes.Add(new myTn(name,0,4,4,uplimit));
+									number = dr.GetInt32(2);
+									stationNode.Nodes.Add(new myTn(name,0,4,4,number));
 									stationNode.Nodes[i++].Tag = idparent;
 								}
 								dr.Close();	
@@ -1062,9 +1062,9 @@ namespace CALROREX
 
 		private void RemarkSwitch(int St, int Sw)
 		{
-			foreach (myTn roomNode in tvCommands.Nodes) 
-				foreach (myTn floorNode in roomNode.Nodes) 
-					foreach (myTn stationNode in floorNode.Nodes) 
+			foreach (myTn floorNode in tvCommands.Nodes) 
+				foreach (myTn roomNode in floorNode.Nodes) 
+					foreach (myTn stationNode in roomNode.Nodes) 
 						if (stationNode.ImageIndex == 3)
 							if ((int) stationNode.Tags[0] == St)
 							{
