@@ -739,9 +739,9 @@ namespace CALROREX
 			string command = "";
 			try
 			{
-				int gp = (int)((myTn) tvCommands.SelectedNode).Tags[0];
-				int sw = (int)((myTn) tvCommands.SelectedNode).Tags[1];
-				command = string.Format("*GRPS@{0,2:d}.{1:d}*LVON*RUNC", gp, sw);
+				int box = (int)((myTn) tvCommands.SelectedNode).Tags[0];
+				int output = (int)((myTn) tvCommands.SelectedNode).Tags[1];
+				command = string.Format("*GRPS@{0,2:d}.{1:d}*LVON*RUNC", box, output);
 				command = frmMenuPpal.frm.ReplaceSpacesForCeroes(command);
 
 				int port = Convert.ToInt32(frmMenuPpal.PortNumber.Substring(3, frmMenuPpal.PortNumber.Length-3));
@@ -782,9 +782,9 @@ namespace CALROREX
 			string command = "";
 			try
 			{
-				int gp = (int)((myTn) tvCommands.SelectedNode).Tags[0];
-				int sw = (int)((myTn) tvCommands.SelectedNode).Tags[1];
-				command = string.Format("*GRPS@{0,2:d}.{1:d}*FADE=000*LVOF*RUNC",gp,sw);
+				int box = (int)((myTn) tvCommands.SelectedNode).Tags[0];
+				int output = (int)((myTn) tvCommands.SelectedNode).Tags[1];
+				command = string.Format("*GRPS@{0,2:d}.{1:d}*FADE=000*LVOF*RUNC",box,output);
 				command = frmMenuPpal.frm.ReplaceSpacesForCeroes(command);
 						
 				int port = Convert.ToInt32(frmMenuPpal.PortNumber.Substring(3, frmMenuPpal.PortNumber.Length-3));
@@ -853,10 +853,10 @@ namespace CALROREX
 			string command = "";
 			try
 			{
-				int gp = (int)((myTn) tvCommands.SelectedNode).Tags[0];
-				int sw = (int)((myTn) tvCommands.SelectedNode).Tags[1];
+				int box = (int)((myTn) tvCommands.SelectedNode).Tags[0];
+				int output = (int)((myTn) tvCommands.SelectedNode).Tags[1];
 
-				command = string.Format("*GRPS@{0,2:d}.{1:d}*LVRQ*RUNC", gp, sw);
+				command = string.Format("*GRPS@{0,2:d}.{1:d}*LVRQ*RUNC", box, output);
 				command = frmMenuPpal.frm.ReplaceSpacesForCeroes(command);
 
 				int port = Convert.ToInt32(frmMenuPpal.PortNumber.Substring(3, frmMenuPpal.PortNumber.Length-3));
