@@ -490,7 +490,6 @@ namespace CALROREX
 
 						int box1 = 0;
 						int box2 = 0;
-						int tmplevel = 0;
 						int box = 0;
 
 
@@ -739,8 +738,8 @@ namespace CALROREX
 			string command = "";
 			try
 			{
-				int box = (int)((myTn) tvCommands.SelectedNode).Tags[0];
-				int output = (int)((myTn) tvCommands.SelectedNode).Tags[1];
+				int box = ((myTn) tvCommands.SelectedNode).Tags[0];
+				int output = ((myTn) tvCommands.SelectedNode).Tags[1];
 				command = string.Format("*GRPS@{0,2:d}.{1:d}*LVON*RUNC", box, output);
 				command = frmMenuPpal.frm.ReplaceSpacesForCeroes(command);
 
@@ -782,8 +781,8 @@ namespace CALROREX
 			string command = "";
 			try
 			{
-				int box = (int)((myTn) tvCommands.SelectedNode).Tags[0];
-				int output = (int)((myTn) tvCommands.SelectedNode).Tags[1];
+				int box = ((myTn) tvCommands.SelectedNode).Tags[0];
+				int output = ((myTn) tvCommands.SelectedNode).Tags[1];
 				command = string.Format("*GRPS@{0,2:d}.{1:d}*FADE=000*LVOF*RUNC",box,output);
 				command = frmMenuPpal.frm.ReplaceSpacesForCeroes(command);
 						
@@ -853,8 +852,8 @@ namespace CALROREX
 			string command = "";
 			try
 			{
-				int box = (int)((myTn) tvCommands.SelectedNode).Tags[0];
-				int output = (int)((myTn) tvCommands.SelectedNode).Tags[1];
+				int box = ((myTn) tvCommands.SelectedNode).Tags[0];
+				int output = ((myTn) tvCommands.SelectedNode).Tags[1];
 
 				command = string.Format("*GRPS@{0,2:d}.{1:d}*LVRQ*RUNC", box, output);
 				command = frmMenuPpal.frm.ReplaceSpacesForCeroes(command);
@@ -1066,10 +1065,10 @@ namespace CALROREX
 				foreach (myTn roomNode in floorNode.Nodes) 
 					foreach (myTn stationNode in roomNode.Nodes) 
 						if (stationNode.ImageIndex == 3)
-							if ((int) stationNode.Tags[0] == St)
+							if (stationNode.Tags[0] == St)
 							{
 								foreach (myTn swnode in stationNode.Nodes) 
-									if ((int) swnode.Tags[0] == Sw)
+									if (swnode.Tags[0] == Sw)
 									{
 										tvCommands.SelectedNode = swnode;
 										tmrFlash.Interval = 350;
