@@ -444,7 +444,7 @@ namespace CALROREX
 					name = dr.GetString(0);
 					idparent = dr.GetInt32(1);
 									
-					tvCommands.Nodes.Add(new myTn(name,0,1,1));
+					tvCommands.Nodes.Add(new myTn(name,0,(int)TreeImageEnum.Fl,(int)SelNodeImageEnum.Fl));
 					tvCommands.Nodes[i++].Tag = idparent;
 				}
 
@@ -462,7 +462,7 @@ namespace CALROREX
 						name = dr.GetString(0);
 						idparent = dr.GetInt32(1);
 
-						floorNode.Nodes.Add(new myTn(name,0,2,2));
+						floorNode.Nodes.Add(new myTn(name,0,(int)TreeImageEnum.Rm,(int)SelNodeImageEnum.Rm));
 						floorNode.Nodes[i++].Tag = idparent;
 					}
 					dr.Close();	
@@ -483,7 +483,7 @@ namespace CALROREX
 							idparent = dr.GetInt32(0);
 							name = dr.GetString(1);
 							number = dr.GetInt32(2);
-							roomNode.Nodes.Add(new myTn(name,0,3,3,number));
+							roomNode.Nodes.Add(new myTn(name,0,(int)TreeImageEnum.Ns,(int)SelNodeImageEnum.Ns,number));
 							roomNode.Nodes[i++].Tag = idparent;
 						}
 						dr.Close();	
@@ -511,8 +511,8 @@ namespace CALROREX
 							else box = box1;
 
 							if (Assigned)
-								roomNode.Nodes.Add(new myTn(name,0,9,9,box, number));
-							else roomNode.Nodes.Add(new myTn(name,0,6,6));
+								roomNode.Nodes.Add(new myTn(name,0,(int)TreeImageEnum.LdInStationTree,(int)SelNodeImageEnum.LdInStationTree,box, number));
+							else roomNode.Nodes.Add(new myTn(name,0,(int)TreeImageEnum.Ld,(int)SelNodeImageEnum.Ld));
 
 							roomNode.Nodes[i++].Tag = idparent;
 						}
@@ -525,7 +525,7 @@ namespace CALROREX
 				foreach (myTn floorNode in tvCommands.Nodes) 
 					foreach (myTn roomNode in floorNode.Nodes) 
 						foreach (myTn stationNode in roomNode.Nodes) 
-							if (stationNode.ImageIndex == 3)
+							if (stationNode.ImageIndex == (int)TreeImageEnum.Ns)
 							{
 						
 								cmdSelectSwitchs.Parameters["idStation"].Value = (int)stationNode.Tag;
@@ -538,7 +538,7 @@ namespace CALROREX
 									idparent = dr.GetInt32(0);
 									name = dr.GetString(1);
 									number = dr.GetInt32(2);
-									stationNode.Nodes.Add(new myTn(name,0,4,4,number));
+									stationNode.Nodes.Add(new myTn(name,0,(int)TreeImageEnum.Sw,(int)SelNodeImageEnum.Sw,number));
 									stationNode.Nodes[i++].Tag = idparent;
 								}
 								dr.Close();	
@@ -557,25 +557,25 @@ namespace CALROREX
 		{
 			switch (tvCommands.SelectedNode.ImageIndex) 
 			{
-				case 1: //floor
+				case (int)TreeImageEnum.Fl: //floor
 					DisableLoadsButtons();
 					break;
-				case 2:
+				case (int)TreeImageEnum.Rm:
 					DisableLoadsButtons();
 					break;
-				case 3:
+				case (int)TreeImageEnum.Ns:
 					DisableLoadsButtons();
 					break;
-				case 4:
+				case (int)TreeImageEnum.Sw:
 					DisableLoadsButtons();
 					break;
-				case 5:
+				case (int)TreeImageEnum.PC4:
 					DisableLoadsButtons();
 					break;
-				case 6:
+				case (int)TreeImageEnum.Ld:
 					DisableLoadsButtons();
 					break;
-				case 9:
+				case (int)TreeImageEnum.LdInStationTree:
 					EnableLoadsButtons();
 					break;
 			}		
@@ -997,7 +997,7 @@ namespace CALROREX
 			cmdExit.Enabled = true;
 			cmdCapture.Enabled = true;
 			cmdEndCapture.Enabled = false;
-			if (tvCommands.SelectedNode != null && tvCommands.SelectedNode.ImageIndex == 9) EnableLoadsButtons();
+			if (tvCommands.SelectedNode != null && tvCommands.SelectedNode.ImageIndex == (int)TreeImageEnum.LdInStationTree) EnableLoadsButtons();
 			string command = "*CAPE*RUNC";
 			
 			try
@@ -1064,7 +1064,7 @@ namespace CALROREX
 			foreach (myTn floorNode in tvCommands.Nodes) 
 				foreach (myTn roomNode in floorNode.Nodes) 
 					foreach (myTn stationNode in roomNode.Nodes) 
-						if (stationNode.ImageIndex == 3)
+						if (stationNode.ImageIndex == (int)TreeImageEnum.Ns)
 							if (stationNode.Tags[0] == St)
 							{
 								foreach (myTn swnode in stationNode.Nodes) 
@@ -1080,15 +1080,15 @@ namespace CALROREX
 		}
 		private void tmrFlash_Tick(object sender, System.EventArgs e)
 		{
-			if (tvCommands.SelectedNode.SelectedImageIndex == 4) tvCommands.SelectedNode.SelectedImageIndex = 15;
-			else tvCommands.SelectedNode.SelectedImageIndex = 4;
+			if (tvCommands.SelectedNode.SelectedImageIndex == (int)SelNodeImageEnum.Sw) tvCommands.SelectedNode.SelectedImageIndex = 15;
+			else tvCommands.SelectedNode.SelectedImageIndex = (int)SelNodeImageEnum.Sw;
 		}
 
 		private void tmrTime_Tick(object sender, System.EventArgs e)
 		{
 			tmrFlash.Enabled = false;
 			tmrTime.Enabled  = false;
-			tvCommands.SelectedNode.SelectedImageIndex = 4;
+			tvCommands.SelectedNode.SelectedImageIndex = (int)SelNodeImageEnum.Sw;
 		}
 
 		private void tmrFlashLoad_Tick(object sender, System.EventArgs e)
