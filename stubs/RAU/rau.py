@@ -111,21 +111,21 @@ class Rau:
 
 
 def main():
-    args = argparse.ArgumentParser(description="RAU stand-in on a pseudo-terminal")
-    args.add_argument("--password", default="PASSWORD")
-    args.add_argument("--button", default="1:1", help="STATION:SWITCH pressed while capturing")
-    args.add_argument("--received", help="a folder where each station's downloaded part is kept")
-    args.add_argument("link", nargs="?", help="a symbolic link to make to the pseudo-terminal")
-    a = args.parse_args()
+    parser = argparse.ArgumentParser(description="RAU stand-in on a pseudo-terminal")
+    parser.add_argument("--password", default="PASSWORD")
+    parser.add_argument("--button", default="1:1", help="STATION:SWITCH pressed while capturing")
+    parser.add_argument("--received", help="a folder where each station's downloaded part is kept")
+    parser.add_argument("link", nargs="?", help="a symbolic link to make to the pseudo-terminal")
+    args = parser.parse_args()
     master, slave = os.openpty()
     tty.setraw(slave)   # the slave stays open here, so the configurator may open and close it
     path = os.ttyname(slave)
-    if a.link:
-        if os.path.lexists(a.link):
-            os.remove(a.link)
-        os.symlink(path, a.link)
+    if args.link:
+        if os.path.lexists(args.link):
+            os.remove(args.link)
+        os.symlink(path, args.link)
     print(path, flush=True)
-    rau = Rau(a.password, tuple(int(n) for n in a.button.split(":")), a.received)
+    rau = Rau(args.password, tuple(int(n) for n in args.button.split(":")), args.received)
     received = b""
     while True:
         if select.select([master], [], [], 0.1)[0]:
