@@ -237,22 +237,22 @@ namespace CALROREX
 			string RooName;
 			string lName;
 			string dType; //Descripcion del Load
-			string lInfo;
-			bool dIsDefaultLevel = false;
+			string lCRNumber;
+			bool lAssigned = false;
 			string Path = "";
 
 			d.Read();
 			lName = d.GetString(0);
 			lPower = d.GetInt32(1);
 			dType = d.GetString(2);
-			dIsDefaultLevel = d.GetBoolean(3);
-			lInfo = d.GetString(4);
+			lAssigned = d.GetBoolean(3);
+			lCRNumber = d.GetString(4);
 			RooName = d.GetString(5);
 			FloName = d.GetString(6);
 
 			d.Close();
 
-			ImageIndex = dIsDefaultLevel ? 9 : 6;
+			ImageIndex = lAssigned ? 9 : 6;
 
 			//Agregando el Load a la lista
 			//Se obtiene la ruta del Load
@@ -267,7 +267,7 @@ namespace CALROREX
 		//Read Loads Path, and connection type from Database. Then Fill ListView
 		private void FillLoadsList(ref  System.Data.OleDb.OleDbDataReader d)
 		{
-			int idloe;
+			int idLoad;
 			int lPower;
 			int ImageIndex;
 			int Index = 0;
@@ -275,8 +275,8 @@ namespace CALROREX
 			string RooName;
 			string lName;
 			string dType; //Descripcion del Load
-			bool dFlag = false;
-			bool dIsDefaultLevel = false;
+			bool lDimmable = false;
+			bool lAssigned = false;
 			string Path = "";
 
 			lvRelations.Columns.Add(tvact.SelectedNode.Text + " Assigned Load Properties", -2, HorizontalAlignment.Left);
@@ -291,15 +291,15 @@ namespace CALROREX
 			{
 				while(d.Read())
 				{
-					idloe = d.GetInt32(0);
+					idLoad = d.GetInt32(0);
 					lName = d.GetString(1);
 					lPower = d.GetInt32(2);
 					dType = d.GetString(3);
-					dFlag = d.GetBoolean(4);
-					dIsDefaultLevel = d.GetBoolean(5);
+					lDimmable = d.GetBoolean(4);
+					lAssigned = d.GetBoolean(5);
 					RooName = d.GetString(6);
 					FloName = d.GetString(7);
-					ImageIndex = dIsDefaultLevel ? 9 : 6;
+					ImageIndex = lAssigned ? 9 : 6;
 
 					//Se obtiene la ruta del Load
 					Path = LoadPath(FloName, RooName, lName, lPower, dType);
@@ -308,12 +308,12 @@ namespace CALROREX
 					lv_sp_Loads.Items.Add(Path, ImageIndex);
 
 					//se agrega el idLoad como Tag al item del Load agregado
-					lv_sp_Loads.Items[Index].Tag = idloe;
+					lv_sp_Loads.Items[Index].Tag = idLoad;
 
 					//Se Agrega el Load al ListView de Info
 					lvRelations.Items.Add(Path);
 					//Se agrega el idLoad como Tag al item del Load agregado
-					lvRelations.Items[Index].Tag = idloe;
+					lvRelations.Items[Index].Tag = idLoad;
 					Index++;
 				}
 				this.cmd_sp_RemoveLoad.Enabled = false;
