@@ -685,7 +685,7 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
 
       if (this.NodeOfItemUnderMouseToDrag != null)
       {
-         if ( NodeOfItemUnderMouseToDrag.ImageIndex == 6 )
+         if ( NodeOfItemUnderMouseToDrag.ImageIndex == (int)TreeImageEnum.Ld )
          {
             this.tvLoads.SelectedNode = (TreeNode) this.NodeOfItemUnderMouseToDrag;
 
@@ -778,8 +778,8 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
       if (this.NodeOfItemUnderMouseToDrop != null)
       {
          // If an output node is under the mouse
-         if ( NodeOfItemUnderMouseToDrop.ImageIndex == 7 ||
-            NodeOfItemUnderMouseToDrop.ImageIndex == 8 )
+         if ( NodeOfItemUnderMouseToDrop.ImageIndex == (int)TreeImageEnum.AddedPc ||
+            NodeOfItemUnderMouseToDrop.ImageIndex == (int)TreeImageEnum.OutpAsig )
          {
             e.Effect = DragDropEffects.Copy;
             SbarR( "You can Drop in " + NodeOfItemUnderMouseToDrop.Text );
@@ -915,9 +915,9 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
                this.tvHard.SelectedNode = (TreeNode) NodeOfItemUnderMouseToDrop;
                tvHard.ContextMenu = null;
                tvHard.ContextMenu = contextMenuOutp;
-               WhereIam = 7;
-               tvHard.SelectedNode.SelectedImageIndex = 8;
-               tvHard.SelectedNode.ImageIndex = 8;
+               WhereIam = (int)WhereIAm.Outp;
+               tvHard.SelectedNode.SelectedImageIndex = (int)SelNodeImageEnum.OutpAsig;
+               tvHard.SelectedNode.ImageIndex = (int)TreeImageEnum.OutpAsig;
 
                if ( !dReader.IsClosed )
                   dReader.Close();

@@ -252,7 +252,7 @@ namespace CALROREX
 
 			d.Close();
 
-			ImageIndex = lAssigned ? 9 : 6;
+			ImageIndex = lAssigned ? (int)TreeImageEnum.LdInStationTree : (int)TreeImageEnum.Ld;
 
 			//Agregando el Load a la lista
 			//Se obtiene la ruta del Load
@@ -299,7 +299,7 @@ namespace CALROREX
 					lAssigned = d.GetBoolean(5);
 					RooName = d.GetString(6);
 					FloName = d.GetString(7);
-					ImageIndex = lAssigned ? 9 : 6;
+					ImageIndex = lAssigned ? (int)TreeImageEnum.LdInStationTree : (int)TreeImageEnum.Ld;
 
 					//Se obtiene la ruta del Load
 					Path = LoadPath(FloName, RooName, lName, lPower, dType);
