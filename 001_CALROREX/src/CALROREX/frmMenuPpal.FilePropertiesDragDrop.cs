@@ -401,7 +401,7 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
          loadProp.ld_PpalButtonText = "&Update";
          loadProp.ld_NameText       = tvact.SelectedNode.Text;
          loadProp.ld_PowerText      = dReader.GetInt32( 1 ).ToString();
-         loadProp.ld_TypeText       = dReader.GetString( 2 ).ToString();
+         loadProp.ld_TypeText       = dReader.GetString( 2 );
          loadProp.ld_DimmableChecked= dReader.GetBoolean( 3 );
          loadProp.ld_Assigned       = dReader.GetBoolean( 4 );
          loadProp.ld_CRNum          = dReader.GetString( 5 );
@@ -687,7 +687,7 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
       {
          if ( NodeOfItemUnderMouseToDrag.ImageIndex == (int)TreeImageEnum.Ld )
          {
-            this.tvLoads.SelectedNode = (TreeNode) this.NodeOfItemUnderMouseToDrag;
+            this.tvLoads.SelectedNode = this.NodeOfItemUnderMouseToDrag;
 
             // Remember the point where the mouse down occurred. 
             // The DragSize indicates the size that the mouse can move 
@@ -859,7 +859,7 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
 
                //If the output is assigned ask if continue
                cmdIsAssignedOutp.Parameters[ "idOutput" ].Value =
-                  ( ( myTn ) ( NodeOfItemUnderMouseToDrop ) ).Tag;
+                  NodeOfItemUnderMouseToDrop.Tag;
                if ( ( bool ) cmdIsAssignedOutp.ExecuteScalar() )
                {
                   //show messageBox
@@ -880,7 +880,7 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
                   //If the user select yes, remove the load assigned to the circuit
                   //Select the loadident
                   this.cmdSelectLoadFromOutp.Parameters[ "idOutput" ].Value =
-                     ( ( myTn ) ( NodeOfItemUnderMouseToDrop ) ).Tag;
+                     NodeOfItemUnderMouseToDrop.Tag;
                   int idLoad = ( int ) this.cmdSelectLoadFromOutp.ExecuteScalar();
                   //Resset the assigned flag respect to idLoad
                   this.cmdUpdateAssignedLoad.Parameters[ "idLoad" ].Value = idLoad;
@@ -888,7 +888,7 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
                   this.cmdUpdateAssignedLoad.ExecuteNonQuery();
                   //Remove the loadoutput relation
                   this.cmdRemoveLoadFromOutp.Parameters[ "idOutput" ].Value =
-                     ( ( myTn ) ( NodeOfItemUnderMouseToDrop ) ).Tag;
+                     NodeOfItemUnderMouseToDrop.Tag;
                   this.cmdRemoveLoadFromOutp.ExecuteNonQuery();
                }
 
@@ -901,18 +901,18 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
 
                //Setup Output Assigned parameters
                this.cmdUpdateAssignedOutp.Parameters[ "idOutput" ].Value =
-                  ( ( myTn ) ( NodeOfItemUnderMouseToDrop ) ).Tag;
+                  NodeOfItemUnderMouseToDrop.Tag;
                this.cmdUpdateAssignedOutp.Parameters[ "Assigned" ].Value = true;
                this.cmdUpdateAssignedOutp.ExecuteNonQuery();
 
                this.cmdInsertLoadOutp.Parameters[ "idLoad" ].Value =
                   tvLoads.SelectedNode.Tag;
                this.cmdInsertLoadOutp.Parameters[ "idOutput" ].Value =
-                  ( ( myTn ) ( NodeOfItemUnderMouseToDrop ) ).Tag;
+                  NodeOfItemUnderMouseToDrop.Tag;
                this.cmdInsertLoadOutp.ExecuteNonQuery();
 
                //Setup the tree
-               this.tvHard.SelectedNode = (TreeNode) NodeOfItemUnderMouseToDrop;
+               this.tvHard.SelectedNode = NodeOfItemUnderMouseToDrop;
                tvHard.ContextMenu = null;
                tvHard.ContextMenu = contextMenuOutp;
                WhereIam = (int)WhereIAm.Outp;
