@@ -52,8 +52,7 @@ namespace CALROREX
 		{
 			if (e.KeyCode == Keys.Delete && this.lv_sp_Loads.Items.Count > 0)
 			{
-				EventArgs ea = new EventArgs();
-				cmd_sp_RemoveLoad_Click(sender, ea);
+				cmd_sp_RemoveLoad_Click(sender, new EventArgs());
 			}
 		}
 
@@ -482,9 +481,7 @@ namespace CALROREX
 			{
 				RefreshingDataFromDb = false;
 				cbx_sp_Function.SelectedIndex=0;
-				object oc = new object();
-				System.EventArgs EA = new EventArgs();
-				cmd_sp_Update_Click(oc, EA);
+				cmd_sp_Update_Click(new object(), new EventArgs());
 			}
 			catch(Exception ex)
 			{
