@@ -74,7 +74,7 @@ namespace CALROREX
 					daLoad.SelectCommand.Parameters[0].Value = rm.Tag;
 					OleDbDataReader dr = daLoad.SelectCommand.ExecuteReader();
 					while (dr.Read())
-						lv.Items.Add(LoadPath(fl.Text, rm.Text, dr.GetString(1), dr.GetInt32(2), dr.GetString(3)), dr.GetBoolean(5) ? 9 : 6).Tag = dr.GetInt32(0);
+						lv.Items.Add(LoadPath(fl.Text, rm.Text, dr.GetString(1), dr.GetInt32(2), dr.GetString(3)), dr.GetBoolean(5) ? (int)TreeImageEnum.LdInStationTree : (int)TreeImageEnum.Ld).Tag = dr.GetInt32(0);
 					dr.Close();
 				}
 		}
