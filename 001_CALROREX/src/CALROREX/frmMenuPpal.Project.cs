@@ -325,7 +325,7 @@ namespace CALROREX
 				case (int)TreeImageEnum.OutpAsig: cmd = cmdSelectOutpData;      break;
 			}
 			lvProp.Items.Add("Name").SubItems.Add(node.Text);
-			object key = (node.ImageIndex == (int)TreeImageEnum.Pr) ? (object)node.Text : node.Tag;
+			object key = (node.ImageIndex == (int)TreeImageEnum.Pr) ? node.Text : node.Tag;
 			if (cmd == null || key == null || ActualProject.Length == 0)   // key: none yet while a node is being added
 				return;
 			try {

@@ -94,7 +94,7 @@ namespace CALROREX
 		private void AddFloorOrRoom(OleDbDataAdapter da, string name, int image)
 		{
 			try {
-				object parent = (image == (int)TreeImageEnum.Fl) ? (object)tvact.SelectedNode.Text : tvact.SelectedNode.Tag;
+				object parent = (image == (int)TreeImageEnum.Fl) ? tvact.SelectedNode.Text : tvact.SelectedNode.Tag;
 				da.InsertCommand.Parameters["Name"].Value = name;
 				da.InsertCommand.Parameters[(image == (int)TreeImageEnum.Fl) ? "ProjectName" : "idFloor"].Value = parent;
 				da.InsertCommand.ExecuteNonQuery();
