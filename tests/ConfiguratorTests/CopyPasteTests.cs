@@ -5,7 +5,7 @@ using CALROREX;
 using Mono.Data.Sqlite;
 using Xunit;
 
-// C18: copy and paste of floors, rooms, stations and switches, through the context menus' handlers
+// Copy and paste of floors, rooms, stations and switches, through the context menus' handlers
 public class CopyPasteTests
 {
    // Floor F1 with rooms R1 (loads L1 assigned, L2; station ST1 number 1) and R2 (load L3). ST1's switch Sw1:1 is a preset

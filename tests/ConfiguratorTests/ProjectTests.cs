@@ -56,12 +56,12 @@ public class ProjectTests
       NewProject(dir, "Office").Close();
       string path = Path.Combine(dir, "Office.calrorex");
 
-      frmMenuPpal f = Ui.Start(path);                       // C1: the path given on the command line
+      frmMenuPpal f = Ui.Start(path);                       // the path given on the command line
       Assert.Equal("Office", f.ActualProject);
       Assert.Equal("Office", Tree(f).Nodes[0].Text);
 
       Ui.AnswerFileDialog(Ui.Get<SaveFileDialog>(f, "saveFile"), Path.Combine(dir, "Copy"));
-      Ui.Click(f, "mnuFile_SaveAs");                         // C4
+      Ui.Click(f, "mnuFile_SaveAs");
       Assert.True(File.Exists(Path.Combine(dir, "Copy.calrorex")));
       Assert.Equal(Path.Combine(dir, "Copy.calrorex"), f.ProjectPath);
 
@@ -77,12 +77,12 @@ public class ProjectTests
       Ui.Click(f, "mnuFile_OpenProject");
       Assert.Equal(System.Data.ConnectionState.Open, Ui.Get<System.Data.Common.DbConnection>(f, "oleDbConnection1").State);
 
-      Ui.Click(f, "mnuFile_CloseProject");                   // C5
+      Ui.Click(f, "mnuFile_CloseProject");
       Assert.Equal("", f.ActualProject);
       Assert.Equal(0, Tree(f).Nodes.Count);
 
       Ui.AnswerFileDialog(Ui.Get<OpenFileDialog>(f, "opnFile"), path);
-      Ui.Click(f, "mnuFile_OpenProject");                    // C3
+      Ui.Click(f, "mnuFile_OpenProject");
       Assert.Equal("Office", f.ActualProject);
       Assert.Equal(path, f.ProjectPath);
       f.Close();

@@ -9,7 +9,7 @@ using CALROREX;
 using CrystalDecisions.Windows.Forms;
 using Xunit;
 
-// C21: the reports, each through its menu item, checked on the data set that the report receives
+// The reports, each through its menu item, checked on the data set that the report receives
 public class ReportTests
 {
 	const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Static;

@@ -5,7 +5,7 @@ using CALROREX;
 using Mono.Data.Sqlite;
 using Xunit;
 
-// C17: the Switch Programming tab, filled from the selected switch, updated and cleared; the load picker frmLoads
+// The Switch Programming tab, filled from the selected switch, updated and cleared; the load picker frmLoads
 public class SwitchProgrammingTests
 {
    // A project with floor F1, room R1, station ST1 with switch PS1:1 (unassigned) and loads L1..Ln

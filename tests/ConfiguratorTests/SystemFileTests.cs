@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using CALROREX;
 using Xunit;
 
-// C19 the system file of the project or of one station; C20 its download to the stations through the RAU stand-in
+// The system file of the project or of one station; its download to the stations through the RAU stand-in
 public class SystemFileTests
 {
    static TreeNode Select(frmMenuPpal f, TreeNode n)
