@@ -1,4 +1,4 @@
 import os
 import sys
 
-sys.path.insert(0, os.path.join(os.path.dirname(__file__), "..", "..", "001_CALROREX", "src", "PythonCode"))
+sys.path.insert(0, os.path.join(os.path.dirname(__file__), "..", "..", "CALROREX", "src", "PythonCode"))
