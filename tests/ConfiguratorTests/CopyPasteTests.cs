@@ -15,7 +15,7 @@ public class CopyPasteTests
       string dir = Ui.Folder();
       ProjectTests.NewProject(dir, "Cp").Close();
       string path = Path.Combine(dir, "Cp.calrorex");
-      Q(path, "INSERT INTO Floor (Name, ProjectName) VALUES ('F1', 'Cp')",
+      Query(path, "INSERT INTO Floor (Name, ProjectName) VALUES ('F1', 'Cp')",
          "INSERT INTO Room (idFloor, Name) VALUES (1, 'R1')", "INSERT INTO Room (idFloor, Name) VALUES (1, 'R2')",
          "INSERT INTO Load (idRoom, Name, Power, Type, Dimmable, Assigned, CRNumber) VALUES (1, 'L1', 100, 'Incandescent', True, True, 'C1')",
          "INSERT INTO Load (idRoom, Name, Power, Type, Dimmable, Assigned, CRNumber) VALUES (1, 'L2', 200, 'Fluorescent', False, False, '')",
@@ -33,7 +33,7 @@ public class CopyPasteTests
    }
 
    // Runs the statements; returns the values of the rows the last one selects, joined by spaces
-   static string Q(string path, params string[] sql)
+   static string Query(string path, params string[] sql)
    {
       using (SqliteConnection cn = new SqliteConnection("Data Source=" + path)) {
          cn.Open();
@@ -84,16 +84,16 @@ public class CopyPasteTests
       Assert.Equal(2, Tree(f).Nodes[0].Nodes.Count);
       f.Close();
 
-      Assert.Equal("2 F1 Cp", Q(path, "SELECT idFloor, Name, ProjectName FROM Floor WHERE idFloor > 1"));
-      Assert.Equal("3 R1 4 R2", Q(path, "SELECT idRoom, Name FROM Room WHERE idFloor = 2"));
+      Assert.Equal("2 F1 Cp", Query(path, "SELECT idFloor, Name, ProjectName FROM Floor WHERE idFloor > 1"));
+      Assert.Equal("3 R1 4 R2", Query(path, "SELECT idRoom, Name FROM Room WHERE idFloor = 2"));
       Assert.Equal("4 3 L1 100 Incandescent True False C1 5 3 L2 200 Fluorescent False False  6 4 L3 300 Incandescent True False ",
-         Q(path, Ld + " WHERE idLoad > 3"));
-      Assert.Equal("2 3 ST1 R1 2 PSC-08 02 2 Lobby White Ivory FCP02", Q(path, "SELECT * FROM Station WHERE idStation = 2"));
+         Query(path, Ld + " WHERE idLoad > 3"));
+      Assert.Equal("2 3 ST1 R1 2 PSC-08 02 2 Lobby White Ivory FCP02", Query(path, "SELECT * FROM Station WHERE idStation = 2"));
       Assert.Equal("Sw2:1 1 5 False False False False 1 30 12 100 Sw2:2 2 3 True False True True 3 9 254 80",
-         Q(path, Sw + " WHERE idStation = 2"));
-      Assert.Equal("3 False 4 True", Q(path, "SELECT idSwitch, Sec FROM Rate WHERE idSwitch > 2"));
-      Assert.Equal("4 6", Q(path, "SELECT idLoad FROM SwitchLoad WHERE idSwitch = 3 ORDER BY idLoad"));   // copies of L1, L3
-      Assert.Equal("5", Q(path, "SELECT idLoad FROM ExcludedLoads WHERE idSwitch = 4"));
+         Query(path, Sw + " WHERE idStation = 2"));
+      Assert.Equal("3 False 4 True", Query(path, "SELECT idSwitch, Sec FROM Rate WHERE idSwitch > 2"));
+      Assert.Equal("4 6", Query(path, "SELECT idLoad FROM SwitchLoad WHERE idSwitch = 3 ORDER BY idLoad"));   // copies of L1, L3
+      Assert.Equal("5", Query(path, "SELECT idLoad FROM ExcludedLoads WHERE idSwitch = 4"));
 
       f = Ui.Start(path);
       TreeNode copy = Tree(f).Nodes[0].Nodes[1];
@@ -119,11 +119,11 @@ public class CopyPasteTests
       Assert.Equal("ST1 L1 L2", room.Nodes[0].Text + " " + room.Nodes[1].Text + " " + room.Nodes[2].Text);
       f.Close();
 
-      Assert.Equal("3 1 R1", Q(path, "SELECT idRoom, idFloor, Name FROM Room WHERE idRoom = 3"));
-      Assert.Equal("4 3 L1 100 Incandescent True False C1 5 3 L2 200 Fluorescent False False ", Q(path, Ld + " WHERE idLoad > 3"));
-      Assert.Equal("3 2", Q(path, "SELECT idRoom, StationNumber FROM Station WHERE idStation = 2"));
-      Assert.Equal("3 4", Q(path, "SELECT idLoad FROM SwitchLoad WHERE idSwitch = 3 ORDER BY idLoad"));   // L3 itself, L1's copy
-      Assert.Equal("5", Q(path, "SELECT idLoad FROM ExcludedLoads WHERE idSwitch = 4"));
+      Assert.Equal("3 1 R1", Query(path, "SELECT idRoom, idFloor, Name FROM Room WHERE idRoom = 3"));
+      Assert.Equal("4 3 L1 100 Incandescent True False C1 5 3 L2 200 Fluorescent False False ", Query(path, Ld + " WHERE idLoad > 3"));
+      Assert.Equal("3 2", Query(path, "SELECT idRoom, StationNumber FROM Station WHERE idStation = 2"));
+      Assert.Equal("3 4", Query(path, "SELECT idLoad FROM SwitchLoad WHERE idSwitch = 3 ORDER BY idLoad"));   // L3 itself, L1's copy
+      Assert.Equal("5", Query(path, "SELECT idLoad FROM ExcludedLoads WHERE idSwitch = 4"));
    }
 
    [Fact]
@@ -143,12 +143,12 @@ public class CopyPasteTests
       Assert.Equal("Sw3:1 Sw3:2", st.Nodes[0].Text + " " + st.Nodes[1].Text);
       f.Close();
 
-      Assert.Equal("2 2 02 2 3 03", Q(path, "SELECT idRoom, StationNumber, S2_S1 FROM Station WHERE idStation > 1"));
+      Assert.Equal("2 2 02 2 3 03", Query(path, "SELECT idRoom, StationNumber, S2_S1 FROM Station WHERE idStation > 1"));
       Assert.Equal("Sw2:1 1 5 False False False False 1 30 12 100 Sw2:2 2 3 True False True True 3 9 254 80",
-         Q(path, Sw + " WHERE idStation = 2"));
-      Assert.Equal("1 3", Q(path, "SELECT idLoad FROM SwitchLoad WHERE idSwitch = 3 ORDER BY idLoad"));
-      Assert.Equal("2", Q(path, "SELECT idLoad FROM ExcludedLoads WHERE idSwitch = 4"));
-      Assert.Equal("3", Q(path, "SELECT COUNT(*) FROM Load"));
+         Query(path, Sw + " WHERE idStation = 2"));
+      Assert.Equal("1 3", Query(path, "SELECT idLoad FROM SwitchLoad WHERE idSwitch = 3 ORDER BY idLoad"));
+      Assert.Equal("2", Query(path, "SELECT idLoad FROM ExcludedLoads WHERE idSwitch = 4"));
+      Assert.Equal("3", Query(path, "SELECT COUNT(*) FROM Load"));
    }
 
    [Fact]
@@ -165,10 +165,10 @@ public class CopyPasteTests
       Assert.Equal(2, Ui.Get<ListView>(f, "lv_sp_Loads").Items.Count);
       f.Close();
 
-      Assert.Equal("Sw1:2 2 5 False False False False 1 30 12 100", Q(path, Sw + " WHERE idSwitch = 2"));
-      Assert.Equal("False", Q(path, "SELECT Sec FROM Rate WHERE idSwitch = 2"));
-      Assert.Equal("1 3", Q(path, "SELECT idLoad FROM SwitchLoad WHERE idSwitch = 2 ORDER BY idLoad"));
-      Assert.Equal("", Q(path, "SELECT idLoad FROM ExcludedLoads WHERE idSwitch = 2"));
+      Assert.Equal("Sw1:2 2 5 False False False False 1 30 12 100", Query(path, Sw + " WHERE idSwitch = 2"));
+      Assert.Equal("False", Query(path, "SELECT Sec FROM Rate WHERE idSwitch = 2"));
+      Assert.Equal("1 3", Query(path, "SELECT idLoad FROM SwitchLoad WHERE idSwitch = 2 ORDER BY idLoad"));
+      Assert.Equal("", Query(path, "SELECT idLoad FROM ExcludedLoads WHERE idSwitch = 2"));
    }
 
    [Fact]

@@ -59,9 +59,7 @@ public class SwitchProgrammingTests
       return f;
    }
 
-   static T C<T>(frmMenuPpal f, string name) { return Ui.Get<T>(f, name); }
-
-   static void Function(frmMenuPpal f, int i) { C<ComboBox>(f, "cbx_sp_Function").SelectedIndex = i; }
+   static void Function(frmMenuPpal f, int i) { Ui.Get<ComboBox>(f, "cbx_sp_Function").SelectedIndex = i; }
 
    // Adds loads from the picker: the first with its Add button, the others with a double click (same handler)
    static void Pick(frmMenuPpal f, params int[] items)
@@ -76,7 +74,7 @@ public class SwitchProgrammingTests
       }
    }
 
-   static void Update(frmMenuPpal f) { C<Button>(f, "cmd_sp_Update").PerformClick(); }
+   static void Update(frmMenuPpal f) { Ui.Get<Button>(f, "cmd_sp_Update").PerformClick(); }
 
    const string Sw = "SELECT [Function], INS, DMT, GL, XL, Flag, Rate, PSTNumber, XTNLevel FROM Switch";
 
@@ -85,17 +83,17 @@ public class SwitchProgrammingTests
    {
       string path = Project(3);
       frmMenuPpal f = Open(path);
-      Assert.Equal(2, C<TabControl>(f, "tbcActions").SelectedIndex);
-      Assert.Equal("F1 \\ R1 \\ ST1 \\ PS1:1  (1)", C<Label>(f, "lbl_sp_SwitchPath").Text);
+      Assert.Equal(2, Ui.Get<TabControl>(f, "tbcActions").SelectedIndex);
+      Assert.Equal("F1 \\ R1 \\ ST1 \\ PS1:1  (1)", Ui.Get<Label>(f, "lbl_sp_SwitchPath").Text);
       Function(f, 5);
-      C<RadioButton>(f, "opt_sp_Rate_Min").Checked = true;
-      C<NumericUpDown>(f, "updn_sp_Rate").Value = 30;
-      C<NumericUpDown>(f, "updn_sp_Preset").Value = 12;
+      Ui.Get<RadioButton>(f, "opt_sp_Rate_Min").Checked = true;
+      Ui.Get<NumericUpDown>(f, "updn_sp_Rate").Value = 30;
+      Ui.Get<NumericUpDown>(f, "updn_sp_Preset").Value = 12;
       Pick(f, 0, 2);
       Assert.NotNull(frmMenuPpal.ld);
-      Assert.True(C<Button>(f, "cmd_sp_Update").Enabled);
+      Assert.True(Ui.Get<Button>(f, "cmd_sp_Update").Enabled);
       Update(f);
-      Assert.False(C<Button>(f, "cmd_sp_Update").Enabled);
+      Assert.False(Ui.Get<Button>(f, "cmd_sp_Update").Enabled);
       f.Close();
       Assert.Null(frmMenuPpal.ld);
       Assert.Equal("5 False False False False 1 30 12 100", Row(path, Sw));
@@ -103,19 +101,19 @@ public class SwitchProgrammingTests
       Assert.Equal("1 3", Row(path, "SELECT idLoad FROM SwitchLoad ORDER BY idLoad"));
 
       f = Open(path);
-      Assert.Equal(5, C<ComboBox>(f, "cbx_sp_Function").SelectedIndex);
-      Assert.True(C<RadioButton>(f, "opt_sp_Rate_Min").Checked);
-      Assert.Equal(30, C<NumericUpDown>(f, "updn_sp_Rate").Value);
-      Assert.True(C<CheckBox>(f, "chk_sp_SoftSwitch").Checked);
-      ListView lv = C<ListView>(f, "lv_sp_Loads");
+      Assert.Equal(5, Ui.Get<ComboBox>(f, "cbx_sp_Function").SelectedIndex);
+      Assert.True(Ui.Get<RadioButton>(f, "opt_sp_Rate_Min").Checked);
+      Assert.Equal(30, Ui.Get<NumericUpDown>(f, "updn_sp_Rate").Value);
+      Assert.True(Ui.Get<CheckBox>(f, "chk_sp_SoftSwitch").Checked);
+      ListView lv = Ui.Get<ListView>(f, "lv_sp_Loads");
       Assert.Equal("F1 \\ R1 \\ L1 (100W) - Incandescent", lv.Items[0].Text);
       Assert.Equal(2, lv.Items.Count);
-      Assert.False(C<Button>(f, "cmd_sp_Update").Enabled);
+      Assert.False(Ui.Get<Button>(f, "cmd_sp_Update").Enabled);
 
-      TreeView tv = C<TreeView>(f, "tvProject");                // another node: cleared and disabled
+      TreeView tv = Ui.Get<TreeView>(f, "tvProject");                // another node: cleared and disabled
       tv.SelectedNode = tv.Nodes[0].Nodes[0];
       Assert.Equal(0, lv.Items.Count);
-      Assert.False(C<ComboBox>(f, "cbx_sp_Function").Enabled);
+      Assert.False(Ui.Get<ComboBox>(f, "cbx_sp_Function").Enabled);
       f.Close();
    }
 
@@ -125,9 +123,9 @@ public class SwitchProgrammingTests
       string path = Project(2);
       Sql(path, "UPDATE Switch SET [Function] = 6, Flag = 1", "INSERT INTO SwitchLoad (idLoad, idSwitch) VALUES (2, 1)");
       frmMenuPpal f = Open(path);
-      Assert.Equal(1, C<ListView>(f, "lv_sp_Loads").Items.Count);
+      Assert.Equal(1, Ui.Get<ListView>(f, "lv_sp_Loads").Items.Count);
       Ui.Click(f, "mnuSw_ClearProgram");
-      Assert.Equal(0, C<ListView>(f, "lv_sp_Loads").Items.Count);
+      Assert.Equal(0, Ui.Get<ListView>(f, "lv_sp_Loads").Items.Count);
       f.Close();
       Assert.Equal("0 True False False False 3", Row(path, "SELECT [Function], INS, DMT, GL, XL, Flag FROM Switch"));
       Assert.Equal("", Row(path, "SELECT idLoad FROM SwitchLoad"));
@@ -146,7 +144,7 @@ public class SwitchProgrammingTests
       Sql(path, "INSERT INTO ExcludedLoads (idLoad, idSwitch) VALUES (1, 1)");
       frmMenuPpal f = Open(path);
       Function(f, function);
-      C<CheckBox>(f, "chk_sp_Global").Checked = global;
+      Ui.Get<CheckBox>(f, "chk_sp_Global").Checked = global;
       Pick(f, loads == 1 ? new[] { 1 } : loads == 2 ? new[] { 0, 1 } : new int[0]);
       Update(f);
       f.Close();
@@ -161,18 +159,18 @@ public class SwitchProgrammingTests
    {
       string path = Project(1);
       frmMenuPpal f = Open(path);
-      NumericUpDown rate = C<NumericUpDown>(f, "updn_sp_Rate");
+      NumericUpDown rate = Ui.Get<NumericUpDown>(f, "updn_sp_Rate");
       Function(f, 5);
       Assert.Equal("2 59", rate.Minimum + " " + rate.Maximum);
-      C<RadioButton>(f, "opt_sp_Rate_Min").Checked = true;
+      Ui.Get<RadioButton>(f, "opt_sp_Rate_Min").Checked = true;
       Assert.Equal("1 60", rate.Minimum + " " + rate.Maximum);
       rate.Value = 60;
-      C<RadioButton>(f, "opt_sp_Rate_Sec").Checked = true;
+      Ui.Get<RadioButton>(f, "opt_sp_Rate_Sec").Checked = true;
       Assert.Equal(59, rate.Value);
-      C<RadioButton>(f, "opt_sp_Rate_Min").Checked = true;
+      Ui.Get<RadioButton>(f, "opt_sp_Rate_Min").Checked = true;
       Function(f, 1);
       Assert.Equal("1 10", rate.Minimum + " " + rate.Maximum);
-      Assert.False(C<RadioButton>(f, "opt_sp_Rate_Min").Enabled);
+      Assert.False(Ui.Get<RadioButton>(f, "opt_sp_Rate_Min").Enabled);
       Update(f);
       f.Close();
       Assert.Equal("True", Row(path, "SELECT Sec FROM Rate"));
@@ -189,11 +187,11 @@ public class SwitchProgrammingTests
       Ui.AnswerMessageBox("OK");
       Pick(f, 0);
       Assert.Contains("The load is assigned to selected switch", Ui.Said);
-      Assert.Equal(1, C<ListView>(f, "lv_sp_Loads").Items.Count);
+      Assert.Equal(1, Ui.Get<ListView>(f, "lv_sp_Loads").Items.Count);
       for (int i = 1; i < 25; i++)
          Pick(f, i);
-      Assert.Equal(24, C<ListView>(f, "lv_sp_Loads").Items.Count);
-      Assert.Contains("24 Loads", C<StatusBarPanel>(f, "statusBarPanel").Text);
+      Assert.Equal(24, Ui.Get<ListView>(f, "lv_sp_Loads").Items.Count);
+      Assert.Contains("24 Loads", Ui.Get<StatusBarPanel>(f, "statusBarPanel").Text);
       f.Close();
    }
 
@@ -202,13 +200,13 @@ public class SwitchProgrammingTests
    {
       string path = Project(1);
       frmMenuPpal f = Open(path);
-      TabControl tabs = C<TabControl>(f, "tbcActions");
+      TabControl tabs = Ui.Get<TabControl>(f, "tbcActions");
       Function(f, 3);
       Ui.AnswerMessageBox("No");
       tabs.SelectedIndex = 0;
       Assert.Contains("Update changes", Ui.Said);
       tabs.SelectedIndex = 2;
-      Assert.Equal(0, C<ComboBox>(f, "cbx_sp_Function").SelectedIndex);
+      Assert.Equal(0, Ui.Get<ComboBox>(f, "cbx_sp_Function").SelectedIndex);
       Function(f, 3);
       Ui.AnswerMessageBox("Yes");
       tabs.SelectedIndex = 1;

@@ -11,13 +11,13 @@ public class SystemFileTests
 {
    static TreeNode Select(frmMenuPpal f, TreeNode n)
    {
-      C<TabControl>(f, "tabControl1").SelectedIndex = n.TreeView == C<TreeView>(f, "tvHard") ? 1 : 0;
+      Ui.Get<TabControl>(f, "tabControl1").SelectedIndex = n.TreeView == Ui.Get<TreeView>(f, "tvHard") ? 1 : 0;
       n.TreeView.SelectedNode = n;
       Application.DoEvents();
       return n;
    }
 
-   static TreeNode Room(frmMenuPpal f) { return C<TreeView>(f, "tvProject").Nodes[0].Nodes[0].Nodes[0]; }
+   static TreeNode Room(frmMenuPpal f) { return Ui.Get<TreeView>(f, "tvProject").Nodes[0].Nodes[0].Nodes[0]; }
 
    static void AddLoad(frmMenuPpal f, string name)
    {
@@ -30,7 +30,7 @@ public class SystemFileTests
    {
       dir = Ui.Folder();
       frmMenuPpal f = ProjectTests.NewProject(dir, "Sf");
-      TreeView tv = C<TreeView>(f, "tvProject"), hard = C<TreeView>(f, "tvHard"), loads = C<TreeView>(f, "tvLoads");
+      TreeView tv = Ui.Get<TreeView>(f, "tvProject"), hard = Ui.Get<TreeView>(f, "tvHard"), loads = Ui.Get<TreeView>(f, "tvLoads");
       Select(f, tv.Nodes[0]);
       Ui.Click(f, "mnuPr_AddFloor");
       Select(f, tv.Nodes[0].Nodes[0]);
@@ -53,28 +53,26 @@ public class SystemFileTests
       typeof(SwitchProgrammingTests).GetMethod("Sql", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { path, sql });
    }
 
-   static T C<T>(frmMenuPpal f, string name) { return Ui.Get<T>(f, name); }
-
-   static TreeNode Station(frmMenuPpal f, int i) { return C<TreeView>(f, "tvProject").Nodes[0].Nodes[0].Nodes[0].Nodes[i]; }
+   static TreeNode Station(frmMenuPpal f, int i) { return Ui.Get<TreeView>(f, "tvProject").Nodes[0].Nodes[0].Nodes[0].Nodes[i]; }
 
    // Programs the switch through the Switch Programming tab: function, loads dropped from the picker, Update
    static void Program(frmMenuPpal f, TreeNode sw, int function, params int[] loads)
    {
       Select(f, sw);
-      C<TabControl>(f, "tbcActions").SelectedIndex = 2;
-      C<ComboBox>(f, "cbx_sp_Function").SelectedIndex = function;
+      Ui.Get<TabControl>(f, "tbcActions").SelectedIndex = 2;
+      Ui.Get<ComboBox>(f, "cbx_sp_Function").SelectedIndex = function;
       foreach (int id in loads)
          Ui.Call(f, "DropLoad", id);
-      C<Button>(f, "cmd_sp_Update").PerformClick();
+      Ui.Get<Button>(f, "cmd_sp_Update").PerformClick();
    }
 
    // Generates with the System File tab's button (station null) or the station's menu, saving as 'file'; the file's lines after the comment
    static string[] Generate(frmMenuPpal f, string file, TreeNode station = null)
    {
-      Ui.AnswerFileDialog(C<SaveFileDialog>(f, "saveFile"), file);
+      Ui.AnswerFileDialog(Ui.Get<SaveFileDialog>(f, "saveFile"), file);
       if (station == null) {
-         C<TabControl>(f, "tbcActions").SelectedIndex = 3;
-         C<Button>(f, "cmdGenerateSystemFile").PerformClick();
+         Ui.Get<TabControl>(f, "tbcActions").SelectedIndex = 3;
+         Ui.Get<Button>(f, "cmdGenerateSystemFile").PerformClick();
       }
       else {
          Select(f, station);
@@ -90,10 +88,10 @@ public class SystemFileTests
    {
       frmMenuPpal f = Build(out string dir);
       Program(f, Station(f, 0).Nodes[0], 5, 1);
-      C<RadioButton>(f, "opt_sp_Rate_Min").Checked = true;
-      C<NumericUpDown>(f, "updn_sp_Rate").Value = 30;
-      C<NumericUpDown>(f, "updn_sp_Preset").Value = 12;
-      C<Button>(f, "cmd_sp_Update").PerformClick();
+      Ui.Get<RadioButton>(f, "opt_sp_Rate_Min").Checked = true;
+      Ui.Get<NumericUpDown>(f, "updn_sp_Rate").Value = 30;
+      Ui.Get<NumericUpDown>(f, "updn_sp_Preset").Value = 12;
+      Ui.Get<Button>(f, "cmd_sp_Update").PerformClick();
       Program(f, Station(f, 1).Nodes[1], 6, 4);
 
       string file = Path.Combine(dir, "Sf.txt");
@@ -102,7 +100,7 @@ public class SystemFileTests
          "0000 SWITCH 01 FN 5 INS 0 DMT 0 GL 0 XL 0 FLAG 3 RATE 30 M PST 12 XTN 100 LOADS 01.1",
          "STATION 002 ADDRESS 02",
          "0000 SWITCH 02 " + Toggle + "01.2" }, Generate(f, file));
-      Assert.Equal("System File saved in " + file, C<StatusBarPanel>(f, "statusBarPanel").Text);
+      Assert.Equal("System File saved in " + file, Ui.Get<StatusBarPanel>(f, "statusBarPanel").Text);
       Assert.Equal(new[] { "STATION 002 ADDRESS 02", "0000 SWITCH 02 " + Toggle + "01.2" }, Generate(f, Path.Combine(dir, "St2.txt"), Station(f, 1)));
       f.Close();
    }
@@ -115,8 +113,8 @@ public class SystemFileTests
       AddLoad(f, "L5");
       Sql(f.ProjectPath, "UPDATE Switch SET [Function] = 6 WHERE idSwitch = 3", "INSERT INTO SwitchLoad (idLoad, idSwitch) VALUES (5, 3)");
       Ui.AnswerMessageBox("No");
-      C<TabControl>(f, "tbcActions").SelectedIndex = 3;
-      C<Button>(f, "cmdGenerateSystemFile").PerformClick();
+      Ui.Get<TabControl>(f, "tbcActions").SelectedIndex = 3;
+      Ui.Get<Button>(f, "cmdGenerateSystemFile").PerformClick();
       Assert.Contains("1 load(s) not assigned to a circuit cannot be controlled", Ui.Said);
       Assert.Empty(Directory.GetFiles(dir, "*.txt"));
       Assert.Equal(new[] { "STATION 001 ADDRESS 01" }, Generate(f, Path.Combine(dir, "St1.txt"), Station(f, 0)));
@@ -150,7 +148,7 @@ public class SystemFileTests
    {
       if (password)
          Ui.Answer(d => d is frmPassword, d => Ui.Press(d, "OK"));
-      C<Button>(f, button).PerformClick();
+      Ui.Get<Button>(f, button).PerformClick();
    }
 
    static string[] States(ListView lv) { return lv.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.Checked + " " + i.SubItems[1].Text).ToArray(); }
@@ -163,12 +161,12 @@ public class SystemFileTests
       try {
          Sql(f.ProjectPath, "UPDATE Switch SET [Function] = 3", "INSERT INTO SwitchLoad (idLoad, idSwitch) VALUES (1, 1), (2, 2), (4, 3)");
          string[] file = Generate(f, Path.Combine(dir, "Sf.txt"));
-         ListView lv = C<ListView>(f, "lvDownload");
+         ListView lv = Ui.Get<ListView>(f, "lvDownload");
          Assert.Equal(new[] { "001 False ", "002 False " }, States(lv));
          Press(f, "cmdAll");
          Press(f, "cmdDownLoad", true);
          Assert.Equal(new[] { "001 True Sent", "002 True Sent" }, States(lv));
-         Assert.Equal(2, C<ProgressBar>(f, "progressBarDownload").Value);
+         Assert.Equal(2, Ui.Get<ProgressBar>(f, "progressBarDownload").Value);
          Assert.Equal(file.Take(3), File.ReadAllLines(Path.Combine(dir, "001.txt")));
          Assert.Equal(file.Skip(3), File.ReadAllLines(Path.Combine(dir, "002.txt")));
          f.Close();
@@ -185,18 +183,18 @@ public class SystemFileTests
       frmMenuPpal f = Build(out string dir);
       IDisposable rau = Rau(dir);
       try {
-         C<TabControl>(f, "tbcActions").SelectedIndex = 3;
+         Ui.Get<TabControl>(f, "tbcActions").SelectedIndex = 3;
          Ui.AnswerMessageBox("OK");
          Press(f, "cmdDownLoad");
          Assert.Contains("Generate the System File first", Ui.Said);
          Generate(f, Path.Combine(dir, "St1.txt"), Station(f, 0));
-         C<TabControl>(f, "tbcActions").SelectedIndex = 3;
+         Ui.Get<TabControl>(f, "tbcActions").SelectedIndex = 3;
          Ui.AnswerMessageBox("OK");
          Press(f, "cmdDownLoad");
          Assert.Contains("Check the stations", Ui.Said);
          Press(f, "cmdAll");
          Press(f, "cmdClear");
-         ListView lv = C<ListView>(f, "lvDownload");
+         ListView lv = Ui.Get<ListView>(f, "lvDownload");
          lv.Items[1].Checked = true;
          frmMenuPpal.PortNumber = "";
          Ui.AnswerMessageBox("OK");
