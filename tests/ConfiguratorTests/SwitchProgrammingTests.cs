@@ -110,7 +110,7 @@ public class SwitchProgrammingTests
       Assert.Equal(2, lv.Items.Count);
       Assert.False(Ui.Get<Button>(f, "cmd_sp_Update").Enabled);
 
-      TreeView tv = Ui.Get<TreeView>(f, "tvProject");                // another node: cleared and disabled
+      TreeView tv = Ui.Get<TreeView>(f, "tvProject");         // another node: cleared and disabled
       tv.SelectedNode = tv.Nodes[0].Nodes[0];
       Assert.Equal(0, lv.Items.Count);
       Assert.False(Ui.Get<ComboBox>(f, "cbx_sp_Function").Enabled);
