@@ -60,6 +60,7 @@ namespace CALROREX
 				{
 					components.Dispose();
 				}
+				oleDbCnn.Dispose();
 			}
 
 			base.Dispose(disposing);
@@ -752,10 +753,10 @@ namespace CALROREX
 					frmMenuPpal.frm.SbarR("Sending ON Command to RAU ( " + command);
 					rs.Write (System.Text.Encoding.ASCII.GetBytes(command + "\r"));
 					if (!ReceivedOK(prompt))
-					{
-						rs.Close();
-					}
-					Load_ON = true;
+						MessageBox.Show("Incorrect Response for ON Command. Reset the RAU and try again.", 
+							"Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					else
+						Load_ON = true;
 					rs.Close();
 					frmMenuPpal.frm.SbarR("Ready");
 				}
@@ -795,10 +796,10 @@ namespace CALROREX
 					frmMenuPpal.frm.SbarR("Sending OFF Command to RAU ( " + command);
 					rs.Write (System.Text.Encoding.ASCII.GetBytes(command + "\r"));
 					if (!ReceivedOK(prompt))
-					{
-						rs.Close();
-					}
-					Load_ON = false;
+						MessageBox.Show("Incorrect Response for OFF Command. Reset the RAU and try again.", 
+							"Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					else
+						Load_ON = false;
 					rs.Close();
 					frmMenuPpal.frm.SbarR("Ready");
 				}

@@ -18,7 +18,7 @@ namespace CALROREX
 			ShowInTaskbar = false;
 			ClientSize = new Size(420, 320);
 			Owner = frmMenuPpal.frm;
-			Owner.FormClosed += delegate { Close(); };
+			Owner.FormClosed += new FormClosedEventHandler(Owner_FormClosed);
 			lvLoads.Dock = DockStyle.Fill;
 			lvLoads.View = View.Details;
 			lvLoads.HeaderStyle = ColumnHeaderStyle.None;
@@ -47,9 +47,15 @@ namespace CALROREX
 				frmMenuPpal.frm.DropLoad((int)l.Tag);
 		}
 
+		private void Owner_FormClosed(object sender, FormClosedEventArgs e)
+		{
+			Close();
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			frmMenuPpal.ld = null;
+			frmMenuPpal.frm.FormClosed -= new FormClosedEventHandler(Owner_FormClosed);
 			base.Dispose(disposing);
 		}
 	}

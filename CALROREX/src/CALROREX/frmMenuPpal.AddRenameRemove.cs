@@ -126,6 +126,10 @@ using CrystalDecisions.Windows.Forms;
 						daOutp.InsertCommand.ExecuteNonQuery();
 					}
 				}
+				else {
+					SbarR("Ready");
+					return;
+				}
 
 				SbarR("New PowerPack and Circuits were added Ok");
 				Fill_TreeView_Projects(ActualProject , tvHard);

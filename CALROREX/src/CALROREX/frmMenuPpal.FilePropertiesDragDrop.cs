@@ -178,6 +178,8 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
             return;
          }
          target = saveFile.FileName;
+         if ( target.EndsWith( ".calrorex" ) )
+            target = target.Substring( 0, target.Length - ".calrorex".Length );
          //Get the name of the project
          int i = target.LastIndexOf( "\\" );
          name = target.Substring( i + 1 );
@@ -272,6 +274,13 @@ public partial class frmMenuPpal : System.Windows.Forms.Form
       catch ( Exception er )
       {
          ShowError( "Error Addign a New Project", er );
+      }
+      finally
+      {
+         if ( dReader != null && dReader.IsClosed == false )
+            dReader.Close();
+
+         this.Cursor = Cursors.Default;
       }
    }
 

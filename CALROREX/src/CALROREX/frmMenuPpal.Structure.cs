@@ -52,7 +52,9 @@ namespace CALROREX
 			}
 			ShowRelations(e.Node);
 			string picture = ImageFileName[((myTn)e.Node).PictureIndex];
+			Image old = pictureBox1.Image;
 			pictureBox1.Image = (picture.Length == 0) ? null : Image.FromFile(Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images"), picture));
+			if (old != null) old.Dispose();
 			ShowDetails();
 			ShowSwitchProgramming(e.Node);
 		}

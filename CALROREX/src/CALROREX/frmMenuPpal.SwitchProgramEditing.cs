@@ -526,7 +526,6 @@ namespace CALROREX
 				if(MessageBox.Show("Do you want to Update changes?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 				{
 					cmd_sp_Update_Click(sender, e);
-					NeedUpdate = false;
 				}
 				else
 				{
