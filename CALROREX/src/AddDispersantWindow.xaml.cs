@@ -35,6 +35,7 @@ namespace CALROREX
             catch (Exception ex)
             {
                 Logger.Error("Error saving dispersant: " + ex.Message);
+                MessageBox.Show("Error saving dispersant: " + ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
     }

@@ -35,7 +35,7 @@ namespace CALROREX
         {
             try
             {
-                var con = new SQLiteConnection("Data Source=calrorex.db");
+                using var con = new SQLiteConnection("Data Source=calrorex.db");
 
                 try
                 {
@@ -49,7 +49,7 @@ namespace CALROREX
 
                 try
                 {
-                    var cmd = new SQLiteCommand("INSERT INTO Material(Name,RefractiveIndex,Absorption) VALUES(@n,@r,@a)", con);
+                    using var cmd = new SQLiteCommand("INSERT INTO Material(Name,RefractiveIndex,Absorption) VALUES(@n,@r,@a)", con);
 
                     try
                     {
@@ -70,6 +70,7 @@ namespace CALROREX
                     catch (Exception ex)
                     {
                         Logger.Error("Error executing database command: " + ex.Message);
+                        MessageBox.Show("Error saving material: " + ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                         return;
                     }
                 }

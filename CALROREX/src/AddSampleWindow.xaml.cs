@@ -102,7 +102,7 @@ namespace CALROREX
                 {
                     try
                     {
-                        if (item.ToString() == r.Parameter)
+                        if ((item as ComboBoxItem)?.Content?.ToString() == r.Parameter)
                         {
                             ParameterCombo.SelectedItem = item;
                             break;
@@ -316,11 +316,11 @@ namespace CALROREX
         {
             try
             {
-                SQLiteConnection conn = new SQLiteConnection("Data Source=calrorex.db");
+                using SQLiteConnection conn = new SQLiteConnection("Data Source=calrorex.db");
                 conn.Open();
 
-                SQLiteCommand cmd = new SQLiteCommand("SELECT * FROM Material", conn);
-                SQLiteDataReader reader = cmd.ExecuteReader();
+                using SQLiteCommand cmd = new SQLiteCommand("SELECT * FROM Material", conn);
+                using SQLiteDataReader reader = cmd.ExecuteReader();
 
                 MaterialCombo.Items.Clear();
 
@@ -355,11 +355,11 @@ namespace CALROREX
         {
             try
             {
-                SQLiteConnection conn = new SQLiteConnection("Data Source=calrorex.db");
+                using SQLiteConnection conn = new SQLiteConnection("Data Source=calrorex.db");
                 conn.Open();
 
-                SQLiteCommand cmd = new SQLiteCommand("SELECT * FROM Dispersant", conn);
-                SQLiteDataReader reader = cmd.ExecuteReader();
+                using SQLiteCommand cmd = new SQLiteCommand("SELECT * FROM Dispersant", conn);
+                using SQLiteDataReader reader = cmd.ExecuteReader();
 
                 DispersantCombo.Items.Clear();
 
@@ -675,7 +675,7 @@ namespace CALROREX
 
                 // Numbers with simple validation
                 NumMeasurements = TryInt(NumMeasurementsBox.Text);
-                if (NumMeasurements < 0)
+                if (NumMeasurements <= 0)
                 {
                     MessageBox.Show("Number of measurements must be a positive integer.", "Validation Error", MessageBoxButton.OK, MessageBoxImage.Error);
                     return;

@@ -145,6 +145,8 @@ namespace CALROREX
             catch (Exception ex)
             {
                 Logger.Error($"Error in Analyze_Click: {ex.Message}");
+                AnalyzeButton.IsEnabled = true;
+                MessageText.Text = "The analysis failed.";
             }
         }
 

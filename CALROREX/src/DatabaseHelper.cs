@@ -143,7 +143,7 @@ namespace CALROREX
         {
             try
             {
-                var conn = new SQLiteConnection(connectionString);
+                using var conn = new SQLiteConnection(connectionString);
                 conn.Open();
                 try
                 {
@@ -495,25 +495,28 @@ namespace CALROREX
                             catch (Exception ex)
                             {
                                 Logger.Error($"Error updating sample: {ex.Message}");
+                                throw;
                             }
                         }
                     }
                     catch (Exception ex)
                     {
                         Logger.Error($"Error preparing update command: {ex.Message}");
+                        throw;
                     }
                 }
             }
             catch (Exception ex)
             {
                 Logger.Error($"Database connection error: {ex.Message}");
+                throw;
             }
         }
         public static long InsertProject(string name, string description)
         {
             try
             {
-                var conn = new SQLiteConnection(connectionString);
+                using var conn = new SQLiteConnection(connectionString);
                 conn.Open();
                 try
                 {
@@ -824,8 +827,9 @@ namespace CALROREX
         {
             try
             {
-                var conn = new SQLiteConnection(connectionString);
+                using var conn = new SQLiteConnection(connectionString);
                 conn.Open();
+                using var tx = conn.BeginTransaction();
                 try
                 {
                     for (int i = 0; i < r.NumMeasurements; i++)
@@ -891,22 +895,27 @@ namespace CALROREX
                             catch (Exception ex)
                             {
                                 Logger.Error($"Error inserting sample row: {ex.Message}");
+                                throw;
                             }
                         }
                         catch (Exception ex)
                         {
                             Logger.Error($"Error preparing insert command: {ex.Message}");
+                            throw;
                         }
                     }
+                    tx.Commit();
                 }
                 catch (Exception ex)
                 {
                     Logger.Error($"Error during insert loop: {ex.Message}");
+                    throw;
                 }
             }
             catch (Exception ex)
             {
                 Logger.Error($"Database connection error: {ex.Message}");
+                throw;
             }
         }
     }

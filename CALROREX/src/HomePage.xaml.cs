@@ -192,8 +192,8 @@ namespace CALROREX
                     try
                     {
                         conn.Open();
-                        var cmd = new SQLiteCommand("SELECT * FROM Bookings", conn);
-                        var reader = cmd.ExecuteReader();
+                        using var cmd = new SQLiteCommand("SELECT * FROM Bookings", conn);
+                        using var reader = cmd.ExecuteReader();
 
                         bool found = false;
                         while (reader.Read())

@@ -231,8 +231,8 @@ namespace CALROREX
                     if (Hdf5Helper.LoadAttempt(attempt.ParentSample.ProjectName, attempt.ParentSample.Name,
                         attempt.Name, out double[] rawSignal, out double[] ACF, out double[] gamma_partical, out double[] sizepart, out double[] mu2_list))
                     {
-                        Nowgamma.Text = Math.Round(gamma_partical[gamma_partical.Length - 1], 2).ToString();
-                        nowsize.Text = Math.Round(sizepart[sizepart.Length - 1], 2).ToString() + " nm";
+                        Nowgamma.Text = Math.Round(gamma_partical.LastOrDefault(), 2).ToString();
+                        nowsize.Text = Math.Round(sizepart.LastOrDefault(), 2).ToString() + " nm";
 
                         double meansizeva = sizepart.Sum() / sizepart.Count();
                         meansize.Text = Math.Round(meansizeva, 2).ToString() + " nm";
@@ -879,6 +879,7 @@ namespace CALROREX
                         catch (Exception e)
                         {
                             Logger.Error($"Python processing error: {e.Message}");
+                            continue;
                         }
 
                         try
@@ -952,7 +953,7 @@ namespace CALROREX
                     {
                         DatabaseHelper.UpdateSampleStatus(project, sample, "receiving signal");
                         Hdf5Helper.SaveAttempt(project, sample, attemptname,
-                            signal, acf, gamma_partical, size_partical.ToArray(), mu2_list);
+                            signal, acf, gamma_partical.Take(i).ToArray(), size_partical.ToArray(), mu2_list.Take(i).ToArray());
                     }
                     catch (Exception e)
                     {

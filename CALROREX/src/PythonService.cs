@@ -96,7 +96,7 @@ public static class PythonService
                     double[] net1d = new double[flat.Length()];
                     for (int i = 0; i < net1d.Length; i++)
                     {
-                        net1d[i] = (float)flat[i].As<double>();
+                        net1d[i] = flat[i].As<double>();
                     }
                     return net1d;
                 }

@@ -50,7 +50,7 @@ namespace CALROREX
                 using (var con = new SQLiteConnection("Data Source=calrorex.db"))
                 {
                     con.Open();
-                    var cmd = new SQLiteCommand("INSERT INTO Bookings(ProjectName,SampleName,Description,BookingDateTime) VALUES(@p,@s,@d,@t)", con);
+                    using var cmd = new SQLiteCommand("INSERT INTO Bookings(ProjectName,SampleName,Description,BookingDateTime) VALUES(@p,@s,@d,@t)", con);
                     cmd.Parameters.AddWithValue("@p", project.Name);
                     cmd.Parameters.AddWithValue("@s", sample.SampleName);
                     cmd.Parameters.AddWithValue("@d", DescriptionBox.Text.Trim());
@@ -63,6 +63,7 @@ namespace CALROREX
             catch (Exception ex)
             {
                 Logger.Error("Error saving booking: " + ex.Message);
+                MessageBox.Show("Error saving booking: " + ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
     }
